@@ -1,0 +1,53 @@
+using Agilent.B1500.DataModels;
+using Agilent.B1500.Instrumentation.Models.AgB220xA.Primitives;
+using System;
+
+namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
+{
+    /// <summary>
+    /// CmuLpD Date Converter.
+    /// </summary>
+    public class CmuLpDDataConverter : CmuCmDataConverter
+    {
+        /// <summary>
+        /// Create a new instance.
+        /// </summary>
+        /// <param name="getFrequency">a delegated method to retrieve frequency.</param>
+        public CmuLpDDataConverter(CmuCmDataConverter.GetFrequency getFrequency)
+            : this(getFrequency, new NullImpedanceCompensator())
+        {
+        }
+
+        /// <summary>
+        /// Create a new instance.
+        /// </summary>
+        /// <param name="getFrequency">a delegated method to retrieve frequency.</param>
+        /// <param name="compensator">impedance compensator.</param>
+        public CmuLpDDataConverter(GetFrequency getFrequency, IImpedanceCompensator compensator)
+            : base(getFrequency, compensator)
+        {
+        }
+
+        /// <summary>
+        /// Convert a immittance value to model parameters.
+        /// </summary>
+        /// <param name="zy">a immittance value.</param>
+        /// <param name="x">a parameter value.</param>
+        /// <param name="y">another parameter.</param>
+        protected override void ConvertToModelParameters(IImmittance zy, out double x, out double y)
+        {
+            // The cast assumes the base class hands over an admittance; an impedance here throws
+            // InvalidCastException.
+            IAdmittance y_ = (IAdmittance)zy;
+            double g = y_.Re.Value;
+            // B is negated so an inductive admittance, whose imaginary part is negative, gives a
+            // positive Lp.
+            double b = -y_.Im.Value;
+            // Lp = 1/(ωB); with ω = 2π·1 kHz ≈ 6283 and B = 1.59e-4 S, Lp ≈ 1 H. B of zero gives
+            // infinity, not an exception.
+            x = 1.0 / (this.Omega * b);
+            // D = G/|B|, so D keeps the sign of G whatever the sign of B.
+            y = g / Math.Abs(b);
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using Agilent.B1500.DataModels;
+using Agilent.B1500.Instrumentation.Models.AgB220xA.Primitives;
+using System;
+
+namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
+{
+    /// <summary>
+    /// CmuLsRs Date Converter.
+    /// </summary>
+    public class CmuLsRsDataConverter : CmuCmDataConverter
+    {
+        /// <summary>
+        /// Create a new instance.
+        /// </summary>
+        /// <param name="getFrequency">a delegated method to retrieve frequency.</param>
+        public CmuLsRsDataConverter(CmuCmDataConverter.GetFrequency getFrequency)
+            : this(getFrequency, new NullImpedanceCompensator())
+        {
+        }
+
+        /// <summary>
+        /// Create a new instance.
+        /// </summary>
+        /// <param name="getFrequency">a delegated method to retrieve frequency.</param>
+        /// <param name="compensator">impedance compensator.</param>
+        public CmuLsRsDataConverter(CmuCmDataConverter.GetFrequency getFrequency, IImpedanceCompensator compensator)
+            : base(getFrequency, compensator)
+        {
+        }
+
+        /// <summary>
+        /// Convert a immittance value to model parameters.
+        /// </summary>
+        /// <param name="zy">a immittance value.</param>
+        /// <param name="x">a parameter value.</param>
+        /// <param name="y">another parameter.</param>
+        protected override void ConvertToModelParameters(IImmittance zy, out double x, out double y)
+        {
+            // The cast assumes the base class hands over an impedance; an admittance here throws
+            // InvalidCastException.
+            IImpedance z = (IImpedance)zy;
+            double r = z.Re.Value;
+            // Reactance X is used unnegated, since inductive impedance has a positive imaginary
+            // part.
+            double x_ = z.Im.Value;
+            // Ls = X/ω, so a zero Omega yields infinity or NaN rather than an exception.
+            x = x_ / this.Omega;
+            // The series resistance is the real part of the impedance, passed through unchanged.
+            y = r;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics;
+
+namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
+{
+    /// <summary>
+    /// Maps a source value to the current range that will be used to output it.
+    /// </summary>
+    public interface ISmuIsRangePredicate
+    {
+        SmuIsRange Range(double source);
+    }
+}
