@@ -12,7 +12,7 @@ namespace Agilent.B1500.Instrumentation.Bus
     /// and MM/XE spot data through a fixed resistor, in the data format that the last FMT chose. Every
     /// command runs at once; afterwards it requests service when the status byte meets the *SRE mask.
     /// </summary>
-    public class AnalyzerStandIn : IDeviceIO
+    public partial class AnalyzerStandIn : IDeviceIO
     {
         /// <param name="model">The mainframe model, e.g. "B1505A".</param>
         /// <param name="revision">The ROM revision *IDN? gives, e.g. "A.05.60.2016.0401".</param>
@@ -30,10 +30,26 @@ namespace Agilent.B1500.Instrumentation.Bus
             }
             Timeout = 2000;
             ListSeparator = ",";
+            InterlockThreshold = 42;
+            settings["XXLFQ"] = "50";
             Reset();
         }
 
         public int Timeout { get; set; }
+
+        /// <summary>What is fitted, set when the stand-in is made: the ERMOD? mode bits of the attached fixture or selector.</summary>
+        public int DigitalIOMode { get; set; }
+
+        /// <summary>The power fixture's model (ERPFMODEL?), e.g. "N1265A"; null when none.</summary>
+        public string Fixture { get; set; }
+
+        /// <summary>The option codes that ERPFUHCMAX? and ERUHVMAX? answer.</summary>
+        public int UhcuMax { get; set; }
+
+        public int UhvMax { get; set; }
+
+        /// <summary>The interlock threshold in volts (INTLKVTH?).</summary>
+        public double InterlockThreshold { get; set; }
 
         public string ListSeparator { get; set; }
 
@@ -152,6 +168,9 @@ namespace Agilent.B1500.Instrumentation.Bus
             cmm.Clear();
             adc.Clear();
             mm = new int[0];
+            measureMode = 1;
+            timeStamp = false;
+            clock = 0;
             format = 1;
             storing = 0;
         }
@@ -182,24 +201,19 @@ namespace Agilent.B1500.Instrumentation.Bus
                     for (int k = 0; k < args.Length; k++) sources.Remove(Int(args, k));
                     break;
                 case "MM":
+                    measureMode = Int(args, 0);
                     mm = new int[Math.Max(0, args.Length - 1)];
                     for (int i = 0; i < mm.Length; i++) mm[i] = Int(args, i + 1);
                     break;
                 case "TI": Send(Measure(Int(args, 0), true, Int(args, 1))); break;
                 case "TV": Send(Measure(Int(args, 0), false, Int(args, 1))); break;
+                case "TSC": timeStamp = Int(args, 0) == 1; break;
+                case "TSR": clock = 0; break;
                 case "XE":
-                    var data = new List<Datum>();
-                    foreach (int ch in mm)
+                    switch (measureMode)
                     {
-                        int mode = cmm.ContainsKey(ch) ? cmm[ch] : 0;
-                        bool forcingCurrent = sources.ContainsKey(ch) && sources[ch][0] != 0;
-                        // CMM 0 compliance side, 1 current, 2 voltage, 3 force side, 4 current and voltage.
-                        if (mode == 1 || mode == 4 || (mode == 0 && !forcingCurrent) || (mode == 3 && forcingCurrent))
-                            data.Add(Measure(ch, true, 0));
-                        if (mode == 2 || mode == 4 || (mode == 0 && forcingCurrent) || (mode == 3 && !forcingCurrent))
-                            data.Add(Measure(ch, false, 0));
+                        default: Send(Spot()); break;
                     }
-                    Send(data.ToArray());
                     break;
                 case "ST":
                     storing = Int(args, 0);
@@ -220,11 +234,43 @@ namespace Agilent.B1500.Instrumentation.Bus
                 case "UNT?": Reply(string.Join(";", units)); break;
                 case "ERRX?": Reply(errors.Count > 0 ? errors.Dequeue() : "0,\"No Error.\""); break;
                 case "*OPC?": Reply("1"); break;
+                case "ERMOD?": Reply(Text(DigitalIOMode)); break;
+                case "ERPFMODEL?": Reply(Fixture ?? ""); break;
+                case "ERPFUHCMAX?": Reply(Text(UhcuMax)); break;
+                case "ERUHVMAX?": Reply(Text(UhvMax)); break;
+                case "INTLKVTH?": Reply(Text(InterlockThreshold)); break;
                 default:
-                    if (mnemonic.EndsWith("?"))
-                        Reply("0");
+                    // A setting is kept as it was sent and its query answers it; a query of nothing kept answers 0.
+                    string kept;
+                    if (!mnemonic.EndsWith("?"))
+                        settings[mnemonic] = string.Join(",", args).Replace(" ", "");
+                    else
+                        Reply(settings.TryGetValue(mnemonic.TrimEnd('?'), out kept) && kept.Length > 0 ? kept : "0");
                     break;
             }
+        }
+
+        /// <summary>One reading per channel in MM order, of the quantities that its CMM mode names.</summary>
+        private Datum[] Spot()
+        {
+            var data = new List<Datum>();
+            foreach (int ch in mm)
+            {
+                int mode = cmm.ContainsKey(ch) ? cmm[ch] : 0;
+                bool forcingCurrent = sources.ContainsKey(ch) && sources[ch][0] != 0;
+                // CMM 0 compliance side, 1 current, 2 voltage, 3 force side, 4 current and voltage.
+                if (mode == 1 || mode == 4 || (mode == 0 && !forcingCurrent) || (mode == 3 && forcingCurrent))
+                    data.Add(Measure(ch, true, 0));
+                if (mode == 2 || mode == 4 || (mode == 0 && forcingCurrent) || (mode == 3 && !forcingCurrent))
+                    data.Add(Measure(ch, false, 0));
+            }
+            return data.ToArray();
+        }
+
+        /// <summary>A time word (8-byte format, parameter 3): the seconds since TSR, counted in microseconds.</summary>
+        private static Datum TimeOf(double seconds, int ch)
+        {
+            return new Datum { Channel = ch, Time = true, Value = seconds };
         }
 
         /// <summary>
@@ -286,6 +332,14 @@ namespace Agilent.B1500.Instrumentation.Bus
             var text = new StringBuilder();
             foreach (Datum d in data)
             {
+                if (d.Time)
+                {
+                    ulong micro = (ulong)Math.Round(d.Value * 1000000.0) & 0xFFFFFFFFFFFFUL;
+                    ulong word = (3UL << 56) | (micro << 8) | (uint)(d.Channel & 0x1F);
+                    for (int k = 56; k >= 0; k -= 8)
+                        output.Add((byte)(word >> k));
+                    continue;
+                }
                 double fullScale = FullScale(d.Current, d.Range);
                 if (format == 13 || format == 14)
                 {
@@ -323,6 +377,11 @@ namespace Agilent.B1500.Instrumentation.Bus
             output.AddRange(Encoding.ASCII.GetBytes(text + "\r\n"));
         }
 
+        private static string Text(double value)
+        {
+            return value.ToString(CultureInfo.InvariantCulture);
+        }
+
         private static int Int(string[] args, int index)
         {
             return (int)Num(args, index, 0);
@@ -339,6 +398,7 @@ namespace Agilent.B1500.Instrumentation.Bus
         {
             public int Channel;
             public bool Current;
+            public bool Time;
             public double Value;
             public int Status;
             public int Range;
@@ -359,7 +419,11 @@ namespace Agilent.B1500.Instrumentation.Bus
         private readonly Dictionary<int, double[]> sources = new Dictionary<int, double[]>();
         private readonly Dictionary<int, int> cmm = new Dictionary<int, int>();
         private readonly Dictionary<int, int> adc = new Dictionary<int, int>();
+        private readonly Dictionary<string, string> settings = new Dictionary<string, string>();
         private int[] mm;
+        private int measureMode;
+        private bool timeStamp;
+        private double clock;
         private int sre;
         private int format;
         private int storing;
