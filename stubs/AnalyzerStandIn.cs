@@ -167,6 +167,8 @@ namespace Agilent.B1500.Instrumentation.Bus
             sources.Clear();
             cmm.Clear();
             adc.Clear();
+            pulses.Clear();
+            pulseTimes.Clear();
             mm = new int[0];
             measureMode = 1;
             timeStamp = false;
@@ -207,6 +209,8 @@ namespace Agilent.B1500.Instrumentation.Bus
                     break;
                 case "TI": Send(Measure(Int(args, 0), true, Int(args, 1))); break;
                 case "TV": Send(Measure(Int(args, 0), false, Int(args, 1))); break;
+                case "MCPNX": pulses[Int(args, 1)] = new double[] { Int(args, 2), Num(args, 3), Num(args, 4), Num(args, 5) }; break;
+                case "MCPNT": pulseTimes[Int(args, 0)] = new double[] { Num(args, 1), Num(args, 2) }; break;
                 case "TSC": timeStamp = Int(args, 0) == 1; break;
                 case "TSR": clock = 0; break;
                 case "XE":
@@ -419,6 +423,9 @@ namespace Agilent.B1500.Instrumentation.Bus
         private readonly Dictionary<int, double[]> sources = new Dictionary<int, double[]>();
         private readonly Dictionary<int, int> cmm = new Dictionary<int, int>();
         private readonly Dictionary<int, int> adc = new Dictionary<int, int>();
+        /// <summary>The pulsed channels (MCPNX): output mode (1 voltage, 2 current), base, peak, compliance; and their MCPNT delay, width.</summary>
+        private readonly Dictionary<int, double[]> pulses = new Dictionary<int, double[]>();
+        private readonly Dictionary<int, double[]> pulseTimes = new Dictionary<int, double[]>();
         private readonly Dictionary<string, string> settings = new Dictionary<string, string>();
         private int[] mm;
         private int measureMode;
