@@ -2,7 +2,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
 {
     /// <summary>
     /// DCORR chnum,corr,mode,primary,secondary: sets the reference of one correction (1 open,
-    /// 2 short, 3 load) of the CMU; mode 100 is Cp-G, 101 Ls-Rs.
+    /// 2 short, 3 load) of the CMU; mode 100 is Cp-G, 400 Ls-Rs.
     /// </summary>
     public abstract class DCorr : AsciiCommand
     {
@@ -22,8 +22,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
         protected override object[] GetArguments()
         {
             if (Channel == null) return new object[0];
-            int mode = Model == CorrTraits.Models.CpG ? 100 : 101;
-            return new object[] { ChannelArgs.Of(Channel), correction, mode, Primary, Secondary };
+            return new object[] { ChannelArgs.Of(Channel), correction, (int)Model, Primary, Secondary };
         }
 
         private readonly int correction;
