@@ -169,6 +169,7 @@ namespace Agilent.B1500.Instrumentation.Bus
             adc.Clear();
             pulses.Clear();
             pulseTimes.Clear();
+            samplers.Clear();
             mm = new int[0];
             measureMode = 1;
             timeStamp = false;
@@ -211,11 +212,16 @@ namespace Agilent.B1500.Instrumentation.Bus
                 case "TV": Send(Measure(Int(args, 0), false, Int(args, 1))); break;
                 case "MCPNX": pulses[Int(args, 1)] = new double[] { Int(args, 2), Num(args, 3), Num(args, 4), Num(args, 5) }; break;
                 case "MCPNT": pulseTimes[Int(args, 0)] = new double[] { Num(args, 1), Num(args, 2) }; break;
+                case "MCC": samplers.Clear(); break;
+                case "MV": KeepSampler(Int(args, 0), 0, args); break;
+                case "MI": KeepSampler(Int(args, 0), 1, args); break;
                 case "TSC": timeStamp = Int(args, 0) == 1; break;
                 case "TSR": clock = 0; break;
                 case "XE":
                     switch (measureMode)
                     {
+                        case 10: Send(Sampling()); break;
+                        case 18: CvSweep(); break;
                         default: Send(Spot()); break;
                     }
                     break;
