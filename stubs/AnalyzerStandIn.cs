@@ -108,12 +108,12 @@ namespace Agilent.B1500.Instrumentation.Bus
             }
         }
 
-        /// <summary>Bit 0 data ready, bit 4 set ready (always: every command has run), bit 5 error.</summary>
+        /// <summary>Bit 0 data ready, bit 3 interlock open, bit 4 set ready (always: every command has run), bit 5 error.</summary>
         public byte ReadStatusByte()
         {
             lock (sync)
                 return (byte)(StatusByte.SetReadyBit | (output.Count > 0 ? StatusByte.DataReadyBit : 0)
-                    | (errors.Count > 0 ? StatusByte.ErrorBit : 0));
+                    | (errors.Count > 0 ? StatusByte.ErrorBit : 0) | (interlockOpen ? StatusByte.InterlockOpenBit : 0));
         }
 
         public void Clear()
@@ -188,6 +188,8 @@ namespace Agilent.B1500.Instrumentation.Bus
                 programs[storing].Add(command);
                 return;
             }
+            if (RefusedByInterlock(mnemonic, args))
+                return;
             switch (mnemonic)
             {
                 case "*RST": Reset(); break;

@@ -5,11 +5,12 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
 {
     /// <summary>
     /// A channel number as commands take it: the slot number (1 to 10) for a one-channel module, or
-    /// slot * 100 + sub-slot (101, 102...) for a two-channel module; Null (0) for none.
+    /// slot * 100 + sub-slot (101, 102...) for a two-channel module; Null (0) for none; -1 to -10
+    /// (Null1 to Null10) for the placeholder slots of ModuleSlot.NullEnumerate.
     /// </summary>
     public class Channel : MbrIntegralAsciiCommandParameter, IChannel, IComparable<Channel>
     {
-        private Channel(int code) : base(code, code == 0 ? "Null" : "Ch" + code)
+        private Channel(int code) : base(code, code <= 0 ? "Null" + (code == 0 ? "" : (-code).ToString()) : "Ch" + code)
         {
         }
 
@@ -41,7 +42,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
         /// <summary>The channel of a module slot and sub-slot.</summary>
         public static Channel FromSlot(ModuleSlot slot, ModuleSubSlot subSlot)
         {
-            if (slot.Number <= 0) return nul;
+            if (slot.Number <= 0) return slot.Number == 0 ? nul : new Channel(slot.Number);
             return Decode(subSlot.Code == 0 ? slot.Number : slot.Number * 100 + subSlot.Code);
         }
 

@@ -33,15 +33,16 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
             return Channel == null ? new object[0] : new object[] { Channel.Number, Mode };
         }
 
+        /// <summary>The analyzer's codes: 0 compliance side, 1 current, 2 voltage, 3 force side, 4 current and voltage.</summary>
         public enum Modes
         {
-            Compliance = 0, None = 0,
+            Compliance = 0, None = 0, Limited = 0,
             Current = 1, CurrentOnly = 1, Im = 1, IMeasured = 1, CurrentMonitor = 1, Mode1 = 1,
+            HighMeasurementAccuracy = 1, CmuOrHrsmu1a = 1, ChargePump = 1,
             VoltageOnly = 2,
             Force = 3,
-            CurrentAndVoltage = 4, CurrentVoltage = 4, VoltageAndCurrent = 4,
-            HighCurrent = 5, PulsedCurrent = 6, Limited = 7, HighMeasurementAccuracy = 8,
-            IntegralCapacitance = 9, ChargePump = 10, SmuPath = 11, Direct = 12, CmuOrHrsmu1a = 13,
+            CurrentAndVoltage = 4, CurrentVoltage = 4, VoltageAndCurrent = 4, Direct = 4,
+            HighCurrent = 4, PulsedCurrent = 4, IntegralCapacitance = 4, SmuPath = 4,
         }
     }
 }

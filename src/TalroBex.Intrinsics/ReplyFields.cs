@@ -13,14 +13,15 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
             return fields;
         }
 
-        /// <summary>The first count fields as integers (a field such as "1.0E+00" is read as a number).</summary>
+        /// <summary>
+        /// The first count fields as integers (a field such as "1.0E+00" is read as a number); missing
+        /// trailing fields are read as 0.
+        /// </summary>
         public static int[] Integers(string reply, int count)
         {
             string[] fields = Split(reply);
-            if (fields.Length < count)
-                throw new FormatException("The reply \"" + reply + "\" has fewer than " + count + " fields.");
             var values = new int[count];
-            for (int i = 0; i < count; i++) values[i] = (int)Math.Round(Number(fields[i]));
+            for (int i = 0; i < count && i < fields.Length; i++) values[i] = (int)Math.Round(Number(fields[i]));
             return values;
         }
 
