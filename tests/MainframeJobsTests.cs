@@ -77,10 +77,15 @@ public class MainframeJobsTests
 
             b.Io.Device.Fixture = "B1506A-HC";
             ((IHcuConfigurator)pf.Hcu).HcSmu = SmuDescriptor.CreateHc(2);
+            IPowerFixtureGateConfigurator gate = pf.Gate;
+            gate.Enabled = true;
+            gate.Driver = SmuDescriptor.CreateHc(3);
             pf.SetUp();
             Assert.Equal("ERPFHCA 4", b.Io.Written.Last(c => c.StartsWith("ERPFHCA")));
             again.Hcu.Sync();
+            again.Gate.Sync();
             Assert.Equal("SMU2:HC", ((IHcuConfigurator)again.Hcu).HcSmu.Name);
+            Assert.Equal("SMU3:HC", ((IPowerFixtureGateConfigurator)again.Gate).Driver.Name);
             Setup.ThrowOnError(b.Context);
         }
     }
