@@ -33,6 +33,14 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			get { return (Entry)base[index]; }
 		}
 
+		public Entry Add(SmuDescriptor smuDscr)
+		{
+			Throw.ForNull(smuDscr);
+			var result = new Entry(Context, smuDscr);
+			base.Add(result);
+			return result;
+		}
+
 		public override object Clone()
 		{
 			return new SmuIvListSweepSetupSequence(this);

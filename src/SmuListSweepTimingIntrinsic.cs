@@ -125,7 +125,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public abstract ICommand ToCommand(int index);
 
         protected double SecureHoldTime() { return Secure(hold, Default.HoldTime); }
-        protected double SecureDelayTime(int index) { return Secure(delays[index], Default.DelayTime); }
+        protected double SecureDelayTime(int index) { return Secure(delays[Math.Min(index, delays.Length - 1)], Default.DelayTime); }
         protected double SecureDelayTimeSclr() { return Secure(stepDelay, Default.DelayTimeSclr); }
 
         private static double Secure(double value, double defaultValue)

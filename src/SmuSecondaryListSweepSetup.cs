@@ -64,6 +64,13 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			get { return sources.Length; }
 		}
 
+		[XmlIgnore]
+		public IQualifiedDouble Compliance
+		{
+			get { return bias.Compliance; }
+			set { bias.Compliance = value; }
+		}
+
 		public override void Preset(ISetupContext context)
 		{
 			base.Preset(context);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml.Serialization;
 using Agilent.B1500.DataModels;
 using Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics;
@@ -9,7 +10,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
     /// Base of the voltage list sweep settings of one SMU: a list of source values with a
     /// current compliance and a power compliance.
     /// </summary>
-    public abstract class SmuVListSweepIntrinsic : SetupIntrinsic
+    public abstract class SmuVListSweepIntrinsic : SetupIntrinsic, ISmuVListSweepIntrinsic
     {
         /// <summary>
         /// Defaults of a new setting: auto ranging and a one-point list.
@@ -50,6 +51,53 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public virtual SmuTraits Traits
         {
             get { return smu.Traits; }
+        }
+
+        [XmlIgnore]
+        public SmuVsRanging Ranging
+        {
+            get { return GetRanging(); }
+            set { SetRanging(value); }
+        }
+
+        [XmlIgnore]
+        public SmuVsRangingSet Rangings
+        {
+            get { return GetRangings(); }
+        }
+
+        [XmlIgnore]
+        public QualifiedDoubleTable Sources
+        {
+            get { return GetSources(); }
+            set { SetSources(value); }
+        }
+
+        /// <summary>The span of the list, from its least to its greatest point.</summary>
+        [XmlIgnore]
+        public IQualifiedDoubleRange SourcesRange
+        {
+            get { return new QualifiedDoubleRange(new QualifiedDouble(GetSources()[0].Min()), new QualifiedDouble(GetSources()[0].Max())); }
+        }
+
+        [XmlIgnore]
+        public IQualifiedDouble Compliance
+        {
+            get { return GetCompliance(); }
+            set { SetCompliance(value); }
+        }
+
+        [XmlIgnore]
+        public IQualifiedDouble PowerCompliance
+        {
+            get { return GetPowerCompliance(); }
+            set { SetPowerCompliance(value); }
+        }
+
+        /// <summary>The number of list points.</summary>
+        public int Count
+        {
+            get { return GetCount(); }
         }
 
         // Raw values, NaN while unset.

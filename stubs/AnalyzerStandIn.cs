@@ -169,6 +169,8 @@ namespace Agilent.B1500.Instrumentation.Bus
             adc.Clear();
             pulses.Clear();
             pulseTimes.Clear();
+            staircase.Clear();
+            pulsedSweep.Clear();
             mm = new int[0];
             measureMode = 1;
             timeStamp = false;
@@ -213,9 +215,11 @@ namespace Agilent.B1500.Instrumentation.Bus
                 case "MCPNT": pulseTimes[Int(args, 0)] = new double[] { Num(args, 1), Num(args, 2) }; break;
                 case "TSC": timeStamp = Int(args, 0) == 1; break;
                 case "TSR": clock = 0; break;
+                case "WV": case "WI": case "WNX": case "MCPWS": case "MCPWNX": SweepCommand(mnemonic, args); break;
                 case "XE":
                     switch (measureMode)
                     {
+                        case 16: case 28: Send(Sweep(measureMode == 28)); break;
                         default: Send(Spot()); break;
                     }
                     break;
