@@ -170,6 +170,8 @@ namespace Agilent.B1500.Instrumentation.Bus
             pulses.Clear();
             pulseTimes.Clear();
             samplers.Clear();
+            staircase.Clear();
+            pulsedSweep.Clear();
             mm = new int[0];
             measureMode = 1;
             timeStamp = false;
@@ -219,11 +221,13 @@ namespace Agilent.B1500.Instrumentation.Bus
                 case "MI": KeepSampler(Int(args, 0), 1, args); break;
                 case "TSC": timeStamp = Int(args, 0) == 1; break;
                 case "TSR": clock = 0; break;
+                case "WV": case "WI": case "WNX": case "MCPWS": case "MCPWNX": SweepCommand(mnemonic, args); break;
                 case "XE":
                     switch (measureMode)
                     {
                         case 10: Send(Sampling()); break;
                         case 18: CvSweep(); break;
+                        case 16: case 28: Send(Sweep(measureMode == 28)); break;
                         default: Send(Spot()); break;
                     }
                     break;
