@@ -28,14 +28,13 @@ namespace Agilent.B1500.Instrumentation.Bus
             int count = (int)Kept("MT", 2);
             foreach (KeyValuePair<int, double[]> s in samplers)
                 sources[s.Key] = s.Value;
-            Datum[] spot = Spot();
             var data = new List<Datum>();
             for (int n = 0; n < count; n++)
                 foreach (int ch in mm)
                 {
                     if (timeStamp)
                         data.Add(TimeOf(clock + hold + n * interval, ch));
-                    data.AddRange(Array.FindAll(spot, d => d.Channel == ch));
+                    data.AddRange(Readings(ch));
                 }
             clock += hold + Math.Max(0, count - 1) * interval;
             return data.ToArray();
@@ -49,14 +48,13 @@ namespace Agilent.B1500.Instrumentation.Bus
         {
             double omega = 2 * Math.PI * Kept("FC", 1);
             double g = 1 / CmuResistance, b = omega * CmuCapacitance, y2 = g * g + b * b;
-            Datum[] spot = Spot();
             for (int n = 0; n < (int)Kept("WDCV", 4); n++)
                 foreach (int ch in mm)
                 {
                     if (timeStamp)
                         Send(TimeOf(clock, ch));
                     if (ch < 1 || ch > units.Length || !units[ch - 1].StartsWith("B1520"))
-                        Send(Array.FindAll(spot, d => d.Channel == ch));
+                        Send(new List<Datum>(Readings(ch)).ToArray());
                     else
                     {
                         SendCmuWord(12, g / y2, ch);

@@ -70,17 +70,6 @@ namespace Agilent.B1500.Instrumentation.Bus
             return data.ToArray();
         }
 
-        /// <summary>The readings of a channel by its CMM mode: 1 current, 2 voltage, 4 current then voltage; 0 the compliance side, 3 the force side.</summary>
-        private IEnumerable<Datum> Readings(int ch)
-        {
-            int mode = cmm.ContainsKey(ch) ? cmm[ch] : 0;
-            bool forcingCurrent = sources.ContainsKey(ch) && sources[ch][0] != 0;
-            if (mode == 1 || mode == 4 || mode == (forcingCurrent ? 3 : 0))
-                yield return Measure(ch, true, 0);
-            if (mode == 2 || mode == 4 || mode == (forcingCurrent ? 0 : 3))
-                yield return Measure(ch, false, 0);
-        }
-
         /// <summary>The swept channels of the staircase sweep (WV/WI, WNX) and of the pulsed sweep (MCPWNX); their mode (1 linear, 2 log, 3 and 4 double) and step count.</summary>
         private readonly Dictionary<int, double[]> staircase = new Dictionary<int, double[]>();
         private readonly Dictionary<int, double[]> pulsedSweep = new Dictionary<int, double[]>();

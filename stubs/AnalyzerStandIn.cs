@@ -271,16 +271,19 @@ namespace Agilent.B1500.Instrumentation.Bus
         {
             var data = new List<Datum>();
             foreach (int ch in mm)
-            {
-                int mode = cmm.ContainsKey(ch) ? cmm[ch] : 0;
-                bool forcingCurrent = sources.ContainsKey(ch) && sources[ch][0] != 0;
-                // CMM 0 compliance side, 1 current, 2 voltage, 3 force side, 4 current and voltage.
-                if (mode == 1 || mode == 4 || (mode == 0 && !forcingCurrent) || (mode == 3 && forcingCurrent))
-                    data.Add(Measure(ch, true, 0));
-                if (mode == 2 || mode == 4 || (mode == 0 && forcingCurrent) || (mode == 3 && !forcingCurrent))
-                    data.Add(Measure(ch, false, 0));
-            }
+                data.AddRange(Readings(ch));
             return data.ToArray();
+        }
+
+        /// <summary>The readings of a channel by its CMM mode: 1 current, 2 voltage, 4 current then voltage; 0 the compliance side, 3 the force side.</summary>
+        private IEnumerable<Datum> Readings(int ch)
+        {
+            int mode = cmm.ContainsKey(ch) ? cmm[ch] : 0;
+            bool forcingCurrent = sources.ContainsKey(ch) && sources[ch][0] != 0;
+            if (mode == 1 || mode == 4 || mode == (forcingCurrent ? 3 : 0))
+                yield return Measure(ch, true, 0);
+            if (mode == 2 || mode == 4 || mode == (forcingCurrent ? 0 : 3))
+                yield return Measure(ch, false, 0);
         }
 
         /// <summary>A time word (8-byte format, parameter 3): the seconds since TSR, counted in microseconds.</summary>
