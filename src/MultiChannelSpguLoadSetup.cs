@@ -31,7 +31,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		/// </summary>
 		/// <param name="context">Setup context.</param>
 		/// <param name="sequence">Sequence of SPGU setups.</param>
-		public MultiChannelSpguLoadSetup(ISetupContext context, SpguLoadSetupSequence sequence) 
+		public MultiChannelSpguLoadSetup(ISetupContext context, SpguLoadSetupSequence sequence) : base(context)
 		{
 			(this.sequence = sequence).Preset(context);
 		}

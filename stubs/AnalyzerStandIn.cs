@@ -98,12 +98,14 @@ namespace Agilent.B1500.Instrumentation.Bus
             return ReadAsString().Split(new string[] { ListSeparator }, StringSplitOptions.None);
         }
 
-        /// <summary>Up to count bytes; fewer when the output ends first.</summary>
+        /// <summary>Up to count bytes; fewer when the output ends first, none past the end of data read until BC.</summary>
         public byte[] ReadAsByteArray(int count)
         {
             lock (sync)
             {
+                if (output.Count == 0 && dataRead) return new byte[0];
                 AssertOutput();
+                dataRead = true;
                 return Take(Math.Min(count, output.Count));
             }
         }
@@ -175,6 +177,7 @@ namespace Agilent.B1500.Instrumentation.Bus
             clock = 0;
             format = 1;
             storing = 0;
+            ResetSpguAndSelector();
         }
 
         private void Execute(string command)
@@ -192,7 +195,7 @@ namespace Agilent.B1500.Instrumentation.Bus
             {
                 case "*RST": Reset(); break;
                 case "*SRE": sre = Int(args, 0); break;
-                case "BC": output.Clear(); break;
+                case "BC": output.Clear(); dataRead = false; break;
                 case "FMT": format = Int(args, 0); break;
                 case "CMM": cmm[Int(args, 0)] = Int(args, 1); break;
                 case "AAD": adc[Int(args, 0)] = Int(args, 1); break;
@@ -213,6 +216,10 @@ namespace Agilent.B1500.Instrumentation.Bus
                 case "MCPNT": pulseTimes[Int(args, 0)] = new double[] { Num(args, 1), Num(args, 2) }; break;
                 case "TSC": timeStamp = Int(args, 0) == 1; break;
                 case "TSR": clock = 0; break;
+                case "SRP": StartSpgu(); break;
+                case "SPP": spguRunning = false; break;
+                case "SPST?": Reply(spguRunning ? "1" : "0"); break;
+                case "XXERHPR": SwitchRelay(args); break;
                 case "XE":
                     switch (measureMode)
                     {
@@ -283,6 +290,7 @@ namespace Agilent.B1500.Instrumentation.Bus
         /// </summary>
         private Datum Measure(int ch, bool current, int range)
         {
+            double resistance = SelectorPath();
             double[] s = sources.ContainsKey(ch) ? sources[ch] : new double[] { 0, 0, double.NaN };
             double v = s[0] == 0 ? s[1] : s[1] * resistance;
             double i = s[0] == 0 ? s[1] / resistance : s[1];

@@ -9,8 +9,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
     /// The base of the analyzer's text commands. A command renders its mnemonic, then its
     /// parameters comma separated (for example "DV 1,0,1.5,0.01"). A derived command gives its
     /// parameters in order through <see cref="GetArguments"/>; trailing null arguments are the
-    /// optional parameters left out. A command made over a <see cref="ParameterList"/> (the
-    /// versatile commands) renders that list instead.
+    /// optional parameters left out. A command made over a <see cref="ParameterList"/>, or whose
+    /// list was taken by <see cref="GetParameters"/> (the versatile commands), renders that list instead.
     /// </summary>
     public abstract class AsciiCommand : ICommand, IAsciiCommand, ICloneable
     {
@@ -30,11 +30,11 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
             return mnemonic;
         }
 
-        /// <summary>The given parameter list, or a sealed list of the command's arguments.</summary>
+        /// <summary>The given parameter list, or an empty one made at the first call that the caller fills and the command keeps.</summary>
         public virtual ParameterList GetParameters()
         {
-            if (parameters != null) return parameters;
-            return new FixedParameterList(TrimmedArguments());
+            if (parameters == null) parameters = new FixedParameterList();
+            return parameters;
         }
 
         public virtual string ToCommandString()
@@ -80,15 +80,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
 
         private sealed class FixedParameterList : ParameterList
         {
-            public FixedParameterList(List<object> args)
+            public FixedParameterList()
             {
-                foreach (object a in args)
-                {
-                    if (a is int || a is Enum || a is bool) Add(Convert.ToInt32(a));
-                    else if (a == null) Add(0);
-                    else Add(Convert.ToDouble(a, System.Globalization.CultureInfo.InvariantCulture));
-                }
-                Seal();
             }
 
             private FixedParameterList(FixedParameterList x) : base(x)

@@ -1,9 +1,9 @@
 namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
 {
-    /// <summary></summary>
+    /// <summary>ERM iport: changes the digital I/O port assignment.</summary>
     public class Erm : AsciiCommand
     {
-        public Erm() : base("ERM iport: changes the digital I/O port assignment.")
+        public Erm() : base("ERM")
         {
         }
     }
