@@ -169,6 +169,7 @@ namespace Agilent.B1500.Instrumentation.Bus
             adc.Clear();
             pulses.Clear();
             pulseTimes.Clear();
+            sampling.Clear(); armed.Clear(); samples.Clear();
             mm = new int[0];
             measureMode = 1;
             timeStamp = false;
@@ -213,9 +214,13 @@ namespace Agilent.B1500.Instrumentation.Bus
                 case "MCPNT": pulseTimes[Int(args, 0)] = new double[] { Num(args, 1), Num(args, 2) }; break;
                 case "TSC": timeStamp = Int(args, 0) == 1; break;
                 case "TSR": clock = 0; break;
+                case "DSMPLSETUP": SetUpSampling(args); break;
+                case "DSMPLARM": armed.Add(Int(args, 0)); break;
+                case "DSMPLFLUSH": Flush(Int(args, 0)); break;
                 case "XE":
                     switch (measureMode)
                     {
+                        case 27: Send(PulsedSpot()); break;
                         default: Send(Spot()); break;
                     }
                     break;

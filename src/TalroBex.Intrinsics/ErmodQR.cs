@@ -18,8 +18,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
         [System.Flags]
         public enum Modes
         {
-            ResourceInUse = 1,
-            AllowForceNonFilteredPath = 2,
+            ResourceInUse = 2,
+            AllowForceNonFilteredPath = 4,
         }
     }
 }

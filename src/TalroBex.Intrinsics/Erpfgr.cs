@@ -19,7 +19,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
 
         public enum Route
         {
-            HighPower = -3, CutGate = -2, Gate1M = -1, G0R0 = 0, Tflg10 = 10, Tflg100 = 100, Tflg1000 = 1000, G0R1k = 1000, Tflg10000 = 10000,
+            HighPower = -3, CutGate = -2, Gate1M = -1, G0R0 = 0, Tflg10000 = 0, Tflg1000 = 10, Tflg100 = 100, Tflg10 = 1000, G0R1k = 1000,
         }
 
         private Route? value;

@@ -28,13 +28,10 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
         public enum Formats
         {
             AsciiWithHeader = 1,
-            Ascii = 2, ASCII = 2,
-            DataFmtXBin4B = 3, VmIm = 4,
-            AsciiFloat = 5,
-            F8StringData = 11,
-            Format14 = 12,
-            DataFmt1XBin8B = 13, Binary8Byte = 13,
-            DataWithSourceRepeater = 21,
+            ASCII = 2,
+            DataFmtXBin4B = 3,
+            DataFmt1XBin8B = 13, Binary8Byte = 13, Ascii = 13, VmIm = 13, AsciiFloat = 13, F8StringData = 13, DataWithSourceRepeater = 13,
+            Format14 = 14,
         }
 
         /// <summary>Output modes: 0 measured data only, 1 to 5 with the primary/synchronous source data and so on.</summary>
