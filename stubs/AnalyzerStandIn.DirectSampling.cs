@@ -53,6 +53,17 @@ namespace Agilent.B1500.Instrumentation.Bus
             return data;
         }
 
+        /// <summary>
+        /// XE in MM 1: a lone channel in CMM 6 (the gate path's residual resistance: DI, then Vm and Im)
+        /// gives Vm then Im; any other spot is Spot()'s.
+        /// </summary>
+        private Datum[] GatePathSpot()
+        {
+            if (mm.Length == 1 && cmm.ContainsKey(mm[0]) && cmm[mm[0]] == 6)
+                return new[] { Measure(mm[0], false, 0), Measure(mm[0], true, 0) };
+            return Spot();
+        }
+
         /// <summary>DSMPLFLUSH ch: the channel's samples, Im then Vm each.</summary>
         private void Flush(int ch)
         {

@@ -220,6 +220,7 @@ namespace Agilent.B1500.Instrumentation.Bus
                 case "XE":
                     switch (measureMode)
                     {
+                        case 1: Send(GatePathSpot()); break;
                         case 27: Send(PulsedSpot()); break;
                         default: Send(Spot()); break;
                     }

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Agilent.B1500.DataModels;
+using Agilent.B1500.Instrumentation.Bus;
+using Agilent.B1500.Instrumentation.Models.DalroVik.Primitives;
+using Agilent.B1500.Instrumentation.Models.Generic.Primitives.ServiceInterface;
+using Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics;
+using Agilent.B1500.Instrumentation.Models.TalroBex.Primitives;
+using Agilent.B1500.Instrumentation.Models.TalroBex.Primitives.ServiceInterface;
+using Xunit;
+
+// J15-J17: gate charge over the stand-in (MCSMUs in slots 1 and 2, HCSMU in 3, HVSMU in 8).
+[Collection("GlobalSetupContext")]
+public class GateChargeJobsTests
+{
+    private sealed class GateChargeBench : IDisposable
+    {
+        public readonly RecordingDeviceIO Io;
+        public readonly ControlUnitIO Cuio;
+        public readonly GateChargeAdapterConfigurator Configurator;
+
+        public GateChargeBench(double resistance, string adapter, params string[] slots)
+        {
+            Io = new RecordingDeviceIO(new AnalyzerStandIn("B1505A", "A.05.60.2016.0401", slots, resistance));
+            Cuio = new ControlUnitIO(Io);
+            var context = new SetupContext(new UnitConfiguration(Cuio), Cuio, new MatrixSetupContext(new MatrixConfiguration()));
+            Setup.PresetGlobal(context);
+            Configurator = new GateChargeAdapterConfigurator(context);
+            IGateChargeAdapterConfigurator c = Configurator;
+            c.Adapter = new Descriptor(adapter);
+        }
+
+        public IGateChargeMeasurement Configure(string gate, string hc, string load)
+        {
+            IGateChargeAdapterConfigurator c = Configurator;
+            c.GateSmu = new Descriptor(gate);
+            c.HvSmu = c.HvSmus.ToArray().Last();
+            c.UhcuHcSmu = new Descriptor(hc);
+            c.CurrentLoadControl = load == null ? null : new Descriptor(load);
+            c.Configure();
+            return Configurator.Measurement;
+        }
+
+        public void Dispose() { Cuio.Close(); }
+    }
+
+    private static readonly string[] Slots = { "B1514A", "B1514A", "B1512A", null, null, null, null, "B1513C,2" };
+
+    [Fact]
+    public void J15BothGateChargeRunsReturnEverySampleThroughTheResistorsAndTheExtractionRefuses()
+    {
+        const double R = 1.0e8;
+        using (var b = new GateChargeBench(R, "N1259A Opt014", Slots))
+        {
+            var m = b.Configure("SMU1:MC", "SMU3:HC", "SMU2:MC");
+            m.Switching.VdsOff = new FullScaleQualifiedDouble(100);
+            m.Switching.IdOn = new FullScaleQualifiedDouble(1e-6);
+            m.HighCurrent.Drive.LoadVgs = new FullScaleQualifiedDouble(5);
+
+            var started = DateTime.Now;
+            Assert.True(m.HighVoltage.MeasureSwitching());
+            Assert.True(m.HighCurrent.MeasureSwitching());
+            Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(5));
+            Assert.Contains("DSMPLFLUSH 1", b.Io.Written);
+
+            foreach (var run in new ITimeDomainGateCharge[] { m.HighVoltage.TimeDomain, m.HighCurrent.TimeDomain })
+            {
+                Assert.True(run.Time.Length > 100);
+                for (int k = 0; k < run.Time.Length; k++)
+                {
+                    Assert.Equal(run.Vds[k].Value / R, run.Id[k].Value, 12);
+                    Assert.True(run.Ig[k].Validity.Valid);
+                }
+                Assert.Equal(15.5, run.Vgs[0].Value, 9);
+            }
+            Assert.Equal(100, m.HighVoltage.TimeDomain.Vds[0].Value, 9);
+            Assert.Throws<GateChargeJesd24_2ExtractionFailedException>(() => m.HighVoltage.ExtractJesd24_2());
+            Assert.Throws<GateChargeJesd24_2ExtractionFailedException>(() => m.HighCurrent.ExtractJesd24_2());
+        }
+    }
+
+    [Fact]
+    public void J16DerivedExtractionRunsFromTheMeasuredGateChargeAndRefusesAResistor()
+    {
+        using (var b = new GateChargeBench(1.0e8, "N1259A Opt014", Slots))
+        {
+            var m = b.Configure("SMU1:MC", "SMU3:HC", "SMU2:MC");
+            m.Switching.VdsOff = new FullScaleQualifiedDouble(100);
+            m.HighCurrent.Drive.LoadVgs = new FullScaleQualifiedDouble(5);
+            Assert.True(m.HighVoltage.MeasureSwitching());
+            Assert.True(m.HighCurrent.MeasureSwitching());
+            Assert.Equal(100, m.Derived.VdsOff.Value, 9);
+            Assert.Throws<GateChargeDerivedJesd24_2ExtractionFailedException>(() => m.Derived.ExtractJesd24_2());
+        }
+    }
+
+    [Fact]
+    public void J17ResidualResistanceAndParasiticCapacitanceAreMeasuredThroughTheGatePath()
+    {
+        const double R = 0.5;
+        using (var b = new GateChargeBench(R, "N1265A Opt014", "B1514A", "B1514A", "B1512A", "B1512A", null, null, null, "B1513C,2"))
+        {
+            b.Configure("SMU3:HC", "SMU4:HC", null);
+            var resistance = b.Configurator.Calibration.GetResistance(GateChargeAdapter.N1265A_Opt014);
+            resistance.Measurement.Starting();
+            for (int id = 0; id < 4; id++)
+                resistance.Measurement.Measure(id);
+            resistance.Measurement.Finishing();
+            resistance.Update();
+            foreach (var route in new[] { "ERPFGR 0", "ERPFGR 10", "ERPFGR 100", "ERPFGR 1000" })
+                Assert.Contains(route, b.Io.Written);
+            foreach (var rg in new[] { 0.0, 10.0, 100.0, 1000.0 })
+                Assert.Equal(R, resistance.LookUp(rg), 6);
+
+            var capacitance = b.Configurator.Calibration.GetCapacitance(GateChargeAdapter.N1265A_Opt014);
+            capacitance.Initialize();
+            capacitance.Measurement.Starting();
+            capacitance.Measurement.Measure(0);
+            capacitance.Measurement.Finishing();
+            Assert.Contains("DSMPLFLUSH 3", b.Io.Written);
+        }
+    }
+
+    [Fact]
+    public void GateResistorRoutesAreTheirResistancesAndN1265ALooksUpTheirEntries()
+    {
+        Assert.Equal("ERPFGR 0", new Erpfgr(Erpfgr.Route.Gate1M.Map(0)).ToCommandString());
+        Assert.Equal("ERPFGR 10", new Erpfgr(Erpfgr.Route.Gate1M.Map(10)).ToCommandString());
+        Assert.Equal("ERPFGR 100", new Erpfgr(Erpfgr.Route.Gate1M.Map(100)).ToCommandString());
+        Assert.Equal("ERPFGR 1000", new Erpfgr(Erpfgr.Route.Gate1M.Map(1000)).ToCommandString());
+        using (var b = new GateChargeBench(1.0e6, "N1265A Opt014", Slots))
+        {
+            var defaults = b.Configurator.Calibration.GetResistance(GateChargeAdapter.N1265A_Opt014);
+            Assert.Equal(0.344246, defaults.LookUp(0), 9);
+            Assert.Equal(10.27288, defaults.LookUp(10), 9);
+            Assert.Equal(1000.807, defaults.LookUp(1000), 9);
+        }
+    }
+
+    [Fact]
+    public void ModeBitsOfErmodAndTheFormatCodesAreTheAnalyzers()
+    {
+        Assert.Equal((int)ErmodQR.Modes.ResourceInUse, DigitalPortMode.MineZoSelectorControl.Code);
+        Assert.Equal((int)ErmodQR.Modes.AllowForceNonFilteredPath, DigitalPortMode.PowerFixtureControl.Code);
+        // The gate-charge paths read 8-byte words after these formats; the versatile reader reads ASCII.
+        foreach (var eightByte in new[] { Fmt.Formats.Ascii, Fmt.Formats.AsciiFloat, Fmt.Formats.F8StringData,
+            Fmt.Formats.VmIm, Fmt.Formats.DataWithSourceRepeater, Fmt.Formats.Binary8Byte })
+            Assert.Equal("FMT 13,0", new Fmt { Format = eightByte }.ToCommandString());
+        Assert.Equal("FMT 14,0", new Fmt { Format = Fmt.Formats.Format14 }.ToCommandString());
+        Assert.Equal("FMT 2,0", new Fmt { Format = Fmt.Formats.ASCII }.ToCommandString());
+    }
+}
