@@ -37,34 +37,34 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 
 		#region Protected Methods
 		/// <summary>
-		/// Maps a range code to its full-scale value; codes outside 10 pA to 1 uA throw. Each range
-		/// step is a factor of ten, from 0.00001 at 10 pA to 1 at 1 uA.
+		/// Maps a range code to its full-scale value; codes outside 10 uA to 1 A throw. Each range
+		/// step is a factor of ten, from 0.00001 at 10 uA to 1 at 1 A.
 		/// </summary>
 		protected override double GetRangeFullScale(DataFmtXBin4B data)
 		{
 			switch ((DataFmtXBin4B.IRangeCodes)data.C)
 			{
-				case DataFmtXBin4B.IRangeCodes._10pA:
+				case DataFmtXBin4B.IRangeCodes._10uA:
 				{
 					return 0.00001;
 				}
-				case DataFmtXBin4B.IRangeCodes._100pA:
+				case DataFmtXBin4B.IRangeCodes._100uA:
 				{
 					return 0.0001;
 				}
-				case DataFmtXBin4B.IRangeCodes._1nA:
+				case DataFmtXBin4B.IRangeCodes._1mA:
 				{
 					return 0.001;
 				}
-				case DataFmtXBin4B.IRangeCodes._10nA:
+				case DataFmtXBin4B.IRangeCodes._10mA:
 				{
 					return 0.01;
 				}
-				case DataFmtXBin4B.IRangeCodes._100nA:
+				case DataFmtXBin4B.IRangeCodes._100mA:
 				{
 					return 0.1;
 				}
-				case DataFmtXBin4B.IRangeCodes._1uA:
+				case DataFmtXBin4B.IRangeCodes.I1A:
 				{
 					return 1;
 				}
@@ -81,27 +81,27 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		{
 			switch ((DataFmt1XBin8B.IRangeCodes)data.C)
 			{
-				case DataFmt1XBin8B.IRangeCodes._10pA:
+				case DataFmt1XBin8B.IRangeCodes._10uA:
 				{
 					return 0.00001;
 				}
-				case DataFmt1XBin8B.IRangeCodes._100pA:
+				case DataFmt1XBin8B.IRangeCodes._100uA:
 				{
 					return 0.0001;
 				}
-				case DataFmt1XBin8B.IRangeCodes._1nA:
+				case DataFmt1XBin8B.IRangeCodes._1mA:
 				{
 					return 0.001;
 				}
-				case DataFmt1XBin8B.IRangeCodes._10nA:
+				case DataFmt1XBin8B.IRangeCodes._10mA:
 				{
 					return 0.01;
 				}
-				case DataFmt1XBin8B.IRangeCodes._100nA:
+				case DataFmt1XBin8B.IRangeCodes._100mA:
 				{
 					return 0.1;
 				}
-				case DataFmt1XBin8B.IRangeCodes._1uA:
+				case DataFmt1XBin8B.IRangeCodes.I1A:
 				{
 					return 1;
 				}

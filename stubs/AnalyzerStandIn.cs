@@ -310,6 +310,7 @@ namespace Agilent.B1500.Instrumentation.Bus
             int[] r = unit.StartsWith("B1511") ? new[] { 11, 19, 11, 14 }
                 : unit.StartsWith("B1517") ? new[] { 8, 19, 11, 14 }
                 : unit.StartsWith("B1512") ? new[] { 15, 20, 11, 13 }
+                : unit.StartsWith("B1514") ? new[] { 15, 20, 11, 13 }
                 : unit.StartsWith("B1513") ? new[] { 11, 18, 15, 18 }
                 : new[] { 11, 20, 11, 15 };
             int lo = current ? r[0] : r[2], hi = current ? r[1] : r[3];

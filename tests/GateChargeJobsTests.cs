@@ -50,13 +50,12 @@ public class GateChargeJobsTests
     [Fact]
     public void J15BothGateChargeRunsReturnEverySampleThroughTheResistorsAndTheExtractionRefuses()
     {
-        const double R = 1.0e8;
+        const double R = 1.0e6;
         using (var b = new GateChargeBench(R, "N1259A Opt014", Slots))
         {
             var m = b.Configure("SMU1:MC", "SMU3:HC", "SMU2:MC");
-            m.Switching.VdsOff = new FullScaleQualifiedDouble(100);
-            m.Switching.IdOn = new FullScaleQualifiedDouble(1e-6);
-            m.HighCurrent.Drive.LoadVgs = new FullScaleQualifiedDouble(5);
+            m.Switching.VdsOff = new FullScaleQualifiedDouble(20);
+            m.Switching.IdOn = new FullScaleQualifiedDouble(2.0e-5);
 
             var started = DateTime.Now;
             Assert.True(m.HighVoltage.MeasureSwitching());
@@ -70,11 +69,14 @@ public class GateChargeJobsTests
                 for (int k = 0; k < run.Time.Length; k++)
                 {
                     Assert.Equal(run.Vds[k].Value / R, run.Id[k].Value, 12);
-                    Assert.True(run.Ig[k].Validity.Valid);
+                    Assert.Equal(run.Vgs[k].Value / R, run.Ig[k].Value, 12);
                 }
                 Assert.Equal(15.5, run.Vgs[0].Value, 9);
             }
-            Assert.Equal(100, m.HighVoltage.TimeDomain.Vds[0].Value, 9);
+            var load = (ITimeDomainCurrentLoadGateCharge)m.HighCurrent.TimeDomain;
+            for (int k = 0; k < load.Time.Length; k++)
+                Assert.Equal(load.LoadVgs[k].Value / R, load.LoadIg[k].Value, 12);
+            Assert.Equal(20, m.HighVoltage.TimeDomain.Vds[0].Value, 9);
             Assert.Throws<GateChargeJesd24_2ExtractionFailedException>(() => m.HighVoltage.ExtractJesd24_2());
             Assert.Throws<GateChargeJesd24_2ExtractionFailedException>(() => m.HighCurrent.ExtractJesd24_2());
         }
@@ -83,7 +85,7 @@ public class GateChargeJobsTests
     [Fact]
     public void J16DerivedExtractionRunsFromTheMeasuredGateChargeAndRefusesAResistor()
     {
-        using (var b = new GateChargeBench(1.0e8, "N1259A Opt014", Slots))
+        using (var b = new GateChargeBench(1.0e6, "N1259A Opt014", Slots))
         {
             var m = b.Configure("SMU1:MC", "SMU3:HC", "SMU2:MC");
             m.Switching.VdsOff = new FullScaleQualifiedDouble(100);
@@ -91,6 +93,9 @@ public class GateChargeJobsTests
             Assert.True(m.HighVoltage.MeasureSwitching());
             Assert.True(m.HighCurrent.MeasureSwitching());
             Assert.Equal(100, m.Derived.VdsOff.Value, 9);
+            // The gate stays at its measured peak through the sampled window: no swing, so no plateau.
+            Assert.Equal(15.5, m.HighVoltage.ChargeDomain.Vgs.Last().Value, 9);
+            Assert.Equal(15.5, m.HighCurrent.ChargeDomain.Vgs.Last().Value, 9);
             Assert.Throws<GateChargeDerivedJesd24_2ExtractionFailedException>(() => m.Derived.ExtractJesd24_2());
         }
     }
@@ -99,9 +104,10 @@ public class GateChargeJobsTests
     public void J17ResidualResistanceAndParasiticCapacitanceAreMeasuredThroughTheGatePath()
     {
         const double R = 0.5;
-        using (var b = new GateChargeBench(R, "N1265A Opt014", "B1514A", "B1514A", "B1512A", "B1512A", null, null, null, "B1513C,2"))
+        using (var b = new GateChargeBench(R, "N1265A Opt014", Slots))
         {
-            b.Configure("SMU3:HC", "SMU4:HC", null);
+            b.Io.Device.DigitalIOMode = DigitalPortMode.PowerFixtureControl.Code;
+            b.Configure("SMU1:MC", "SMU3:HC", "SMU2:MC");
             var resistance = b.Configurator.Calibration.GetResistance(GateChargeAdapter.N1265A_Opt014);
             resistance.Measurement.Starting();
             for (int id = 0; id < 4; id++)
@@ -115,10 +121,15 @@ public class GateChargeJobsTests
 
             var capacitance = b.Configurator.Calibration.GetCapacitance(GateChargeAdapter.N1265A_Opt014);
             capacitance.Initialize();
+            int started = b.Io.Written.Count;
             capacitance.Measurement.Starting();
+            var selected = b.Io.Written.Skip(started).ToList();
             capacitance.Measurement.Measure(0);
             capacitance.Measurement.Finishing();
-            Assert.Contains("DSMPLFLUSH 3", b.Io.Written);
+            Assert.Contains("DSMPLFLUSH 1", b.Io.Written);
+            // ERMOD? answers the power fixture's bit: its drain path is set, the selector's is not.
+            Assert.Contains(selected, w => w.StartsWith("ERPFDP"));
+            Assert.DoesNotContain(selected, w => w.StartsWith("ERHPP"));
         }
     }
 
