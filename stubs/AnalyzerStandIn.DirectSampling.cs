@@ -1,5 +1,4 @@
-// Stand-in for the analyzer's direct sampling (DSMPLSETUP, DSMPLARM, DSMPLFLUSH) and multi-channel pulsed spot (MM 27) used by gate charge.
-using System;
+// Stand-in for the analyzer's direct sampling (DSMPLSETUP, DSMPLARM, DSMPLFLUSH), multi-channel pulsed spot (MM 27) and the gate path's residual-resistance spot (MM 1, CMM 6) used by gate charge.
 using System.Collections.Generic;
 
 namespace Agilent.B1500.Instrumentation.Bus

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Agilent.B1500.DataModels;
 using Agilent.B1500.Instrumentation.Bus;
@@ -20,9 +19,10 @@ public class GateChargeJobsTests
         public readonly ControlUnitIO Cuio;
         public readonly GateChargeAdapterConfigurator Configurator;
 
-        public GateChargeBench(double resistance, string adapter, params string[] slots)
+        public GateChargeBench(double resistance, string adapter)
         {
-            Io = new RecordingDeviceIO(new AnalyzerStandIn("B1505A", "A.05.60.2016.0401", slots, resistance));
+            Io = new RecordingDeviceIO(new AnalyzerStandIn("B1505A", "A.05.60.2016.0401",
+                new[] { "B1514A", "B1514A", "B1512A", null, null, null, null, "B1513C,2" }, resistance));
             Cuio = new ControlUnitIO(Io);
             var context = new SetupContext(new UnitConfiguration(Cuio), Cuio, new MatrixSetupContext(new MatrixConfiguration()));
             Setup.PresetGlobal(context);
@@ -31,29 +31,28 @@ public class GateChargeJobsTests
             c.Adapter = new Descriptor(adapter);
         }
 
-        public IGateChargeMeasurement Configure(string gate, string hc, string load)
+        public IGateChargeMeasurement Configure()
         {
             IGateChargeAdapterConfigurator c = Configurator;
-            c.GateSmu = new Descriptor(gate);
-            c.HvSmu = c.HvSmus.ToArray().Last();
-            c.UhcuHcSmu = new Descriptor(hc);
-            c.CurrentLoadControl = load == null ? null : new Descriptor(load);
+            c.GateSmu = new Descriptor("SMU1:MC");
+            c.CurrentLoadControl = new Descriptor("SMU2:MC");
+            c.UhcuHcSmu = new Descriptor("SMU3:HC");
+            c.HvSmu = new Descriptor("SMU4:HV");
             c.Configure();
+            Assert.True(c.Applied);
             return Configurator.Measurement;
         }
 
         public void Dispose() { Cuio.Close(); }
     }
 
-    private static readonly string[] Slots = { "B1514A", "B1514A", "B1512A", null, null, null, null, "B1513C,2" };
-
     [Fact]
     public void J15BothGateChargeRunsReturnEverySampleThroughTheResistorsAndTheExtractionRefuses()
     {
         const double R = 1.0e6;
-        using (var b = new GateChargeBench(R, "N1259A Opt014", Slots))
+        using (var b = new GateChargeBench(R, "N1259A Opt014"))
         {
-            var m = b.Configure("SMU1:MC", "SMU3:HC", "SMU2:MC");
+            var m = b.Configure();
             m.Switching.VdsOff = new FullScaleQualifiedDouble(20);
             m.Switching.IdOn = new FullScaleQualifiedDouble(2.0e-5);
 
@@ -85,9 +84,9 @@ public class GateChargeJobsTests
     [Fact]
     public void J16DerivedExtractionRunsFromTheMeasuredGateChargeAndRefusesAResistor()
     {
-        using (var b = new GateChargeBench(1.0e6, "N1259A Opt014", Slots))
+        using (var b = new GateChargeBench(1.0e6, "N1259A Opt014"))
         {
-            var m = b.Configure("SMU1:MC", "SMU3:HC", "SMU2:MC");
+            var m = b.Configure();
             m.Switching.VdsOff = new FullScaleQualifiedDouble(100);
             m.HighCurrent.Drive.LoadVgs = new FullScaleQualifiedDouble(5);
             Assert.True(m.HighVoltage.MeasureSwitching());
@@ -104,10 +103,10 @@ public class GateChargeJobsTests
     public void J17ResidualResistanceAndParasiticCapacitanceAreMeasuredThroughTheGatePath()
     {
         const double R = 0.5;
-        using (var b = new GateChargeBench(R, "N1265A Opt014", Slots))
+        using (var b = new GateChargeBench(R, "N1265A Opt014"))
         {
             b.Io.Device.DigitalIOMode = DigitalPortMode.PowerFixtureControl.Code;
-            b.Configure("SMU1:MC", "SMU3:HC", "SMU2:MC");
+            b.Configure();
             var resistance = b.Configurator.Calibration.GetResistance(GateChargeAdapter.N1265A_Opt014);
             resistance.Measurement.Starting();
             for (int id = 0; id < 4; id++)
@@ -140,7 +139,7 @@ public class GateChargeJobsTests
         Assert.Equal("ERPFGR 10", new Erpfgr(Erpfgr.Route.Gate1M.Map(10)).ToCommandString());
         Assert.Equal("ERPFGR 100", new Erpfgr(Erpfgr.Route.Gate1M.Map(100)).ToCommandString());
         Assert.Equal("ERPFGR 1000", new Erpfgr(Erpfgr.Route.Gate1M.Map(1000)).ToCommandString());
-        using (var b = new GateChargeBench(1.0e6, "N1265A Opt014", Slots))
+        using (var b = new GateChargeBench(1.0e6, "N1265A Opt014"))
         {
             var defaults = b.Configurator.Calibration.GetResistance(GateChargeAdapter.N1265A_Opt014);
             Assert.Equal(0.344246, defaults.LookUp(0), 9);
