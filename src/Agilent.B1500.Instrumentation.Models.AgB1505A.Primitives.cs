@@ -403,8 +403,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			}
 
 			// Check Reading
-			voltage = AssertValidity(dataBuffer[0][0]).Value;
-			current = AssertValidity(dataBuffer[0][1]).Value;
+			current = AssertValidity(dataBuffer[0][0]).Value;
+			voltage = AssertValidity(dataBuffer[0][1]).Value;
 		}
 
 		private IQualifiedDouble AssertValidity(IQualifiedDouble value)
@@ -424,8 +424,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		{
 			Smu s = this.units.Gate;
 			return new DataFmt1XBin8BReader(Cuio, new ChannelDataDecoder[]{
-			s.CreateVmDataDecoder().SetAdcType(AdcType.HsAdc),
-			s.CreateImDataDecoder().SetAdcType(AdcType.HsAdc)
+			s.CreateImDataDecoder().SetAdcType(AdcType.HsAdc),
+			s.CreateVmDataDecoder().SetAdcType(AdcType.HsAdc)
 			});
 		}
 

@@ -174,6 +174,7 @@ namespace Agilent.B1500.Instrumentation.Bus
             samplers.Clear();
             staircase.Clear();
             pulsedSweep.Clear();
+            sampling.Clear(); armed.Clear(); samples.Clear();
             mm = new int[0];
             measureMode = 1;
             timeStamp = false;
@@ -229,12 +230,16 @@ namespace Agilent.B1500.Instrumentation.Bus
                 case "SPP": spguRunning = false; break;
                 case "SPST?": Reply(spguRunning ? "1" : "0"); break;
                 case "XXERHPR": SwitchRelay(args); break;
+                case "DSMPLSETUP": SetUpSampling(args); break;
+                case "DSMPLARM": armed.Add(Int(args, 0)); break;
+                case "DSMPLFLUSH": Flush(Int(args, 0)); break;
                 case "XE":
                     switch (measureMode)
                     {
                         case 10: Send(Sampling()); break;
                         case 18: CvSweep(); break;
                         case 16: case 28: Send(Sweep(measureMode == 28)); break;
+                        case 27: Send(PulsedSpot()); break;
                         default: Send(Spot()); break;
                     }
                     break;
@@ -327,6 +332,7 @@ namespace Agilent.B1500.Instrumentation.Bus
             int[] r = unit.StartsWith("B1511") ? new[] { 11, 19, 11, 14 }
                 : unit.StartsWith("B1517") ? new[] { 8, 19, 11, 14 }
                 : unit.StartsWith("B1512") ? new[] { 15, 20, 11, 13 }
+                : unit.StartsWith("B1514") ? new[] { 15, 20, 11, 13 }
                 : unit.StartsWith("B1513") ? new[] { 11, 18, 15, 18 }
                 : new[] { 11, 20, 11, 15 };
             int lo = current ? r[0] : r[2], hi = current ? r[1] : r[3];
