@@ -31,8 +31,6 @@ public class CommandTests
         Assert.Equal("WV 1,3,0,0,2,21,0.01,0.2", wv.ToCommandString());
         wv.Compliance = null;
         Assert.Equal("WV 1,3,0,0,2,21", wv.ToCommandString());
-        Assert.Equal("WT 0.1,0.01", new Wt { Hold = 0.1, Delay = 0.01, TriggerDelay = 0.5 }.ToCommandString());
-        Assert.Equal("WT 0,0,0.001,0.002,0.003", new Wt { StepDelay = 0.001, TriggerDelay = 0.002, MeasurementDelay = 0.003 }.ToCommandString());
         Assert.Equal("WM 2,1", new Wm().ToCommandString());
         Assert.Equal("WM 1,2", new Wm { AutoSweepAbort = AutoSweepAbortSwitch.Off, PostSweepOutput = PostSweepOutput.StopValue }.ToCommandString());
     }

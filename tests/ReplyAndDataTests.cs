@@ -10,9 +10,7 @@ public class ReplyAndDataTests
     public void IdnAndUntRepliesSplitIntoFields()
     {
         IdnQR idn = IdnQR.Parse("Agilent Technologies,B1505A,MY12345678,A.05.60.2016.0401\r\n".Split(','));
-        Assert.Equal("Agilent Technologies", idn.Manufacturer);
         Assert.Equal("B1505A", idn.Model);
-        Assert.Equal("MY12345678", idn.SerialNumber);
         Assert.Equal("A.05.60.2016.0401", idn.Rom);
         Assert.Equal("", IdnQR.Parse(new[] { "X", "Y" }).Rom);
 

@@ -6,18 +6,9 @@ namespace Agilent.B1500.Instrumentation.Models.Spa.Primitives.ServiceInterface
     /// <summary>Two data of one measurement would have the same name.</summary>
     public class DuplicateDataNameException : SetupException
     {
-        private readonly string dataName;
-
         public DuplicateDataNameException(string dataName)
             : base(string.Format(CultureInfo.InvariantCulture, "Data name {0} is used twice.", dataName))
         {
-            this.dataName = dataName;
-        }
-
-        /// <summary>The name used twice.</summary>
-        public string DataName
-        {
-            get { return dataName; }
         }
     }
 }

@@ -17,19 +17,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
             get { return empty; }
         }
 
-        public string Manufacturer
-        {
-            get { return fields[(int)Fields.Manufacturer]; }
-        }
-
         public string Model
         {
             get { return fields[(int)Fields.Model]; }
-        }
-
-        public string SerialNumber
-        {
-            get { return fields[(int)Fields.SerialNumber]; }
         }
 
         /// <summary>The firmware revision.</summary>

@@ -1,6 +1,6 @@
 namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
 {
-    /// <summary>PT hold,width[,period[,tdelay]]: pulse timing, in seconds.</summary>
+    /// <summary>PT hold,width[,period]: pulse timing, in seconds.</summary>
     public class Pt : AsciiCommand
     {
         public Pt()
@@ -14,11 +14,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
 
         public double? Period { get; set; }
 
-        public double? TriggerDelay { get; set; }
-
         protected override object[] GetArguments()
         {
-            return new object[] { Hold, Width, Period, Period == null ? null : TriggerDelay };
+            return new object[] { Hold, Width, Period };
         }
     }
 }
