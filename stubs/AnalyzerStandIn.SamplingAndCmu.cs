@@ -77,13 +77,6 @@ namespace Agilent.B1500.Instrumentation.Bus
                 output.Add((byte)(word >> k));
         }
 
-        /// <summary>Argument index of the setting last kept under mnemonic, as a number; 0 when none.</summary>
-        private double Kept(string mnemonic, int index)
-        {
-            string kept;
-            return settings.TryGetValue(mnemonic, out kept) ? Num(kept.Split(','), index, 0) : 0;
-        }
-
         /// <summary>The sampling sources (MV/MI, cleared by MCC): output mode (0 voltage, 1 current), bias, compliance.</summary>
         private readonly Dictionary<int, double[]> samplers = new Dictionary<int, double[]>();
     }

@@ -8,8 +8,7 @@ namespace Agilent.B1500.Instrumentation.Bus
         /// <summary>SRP starts the SPGU outputs: in free run (SPRM 0, kept as a setting) they keep running; burst and duration runs end at once.</summary>
         private void StartSpgu()
         {
-            string mode;
-            spguRunning = !settings.TryGetValue("SPRM", out mode) || Num(mode.Split(','), 0, 0) == 0;
+            spguRunning = Kept("SPRM", 0) == 0;
         }
 
         /// <summary>XXERHPR relay,state: closes (1) or opens (0) one relay of the selector.</summary>

@@ -41,9 +41,8 @@ namespace Agilent.B1500.Instrumentation.Bus
             var data = new List<Datum>();
             int[] steps = pulsed ? pulsedSteps : staircaseSteps;
             int mode = steps[0], n = Math.Max(1, steps[1]), samples = mode >= 3 ? 2 * n : n;
-            string kept;
-            string[] wt = (settings.TryGetValue(pulsed ? "MCPT" : "WT", out kept) ? kept : "").Split(',');
-            double first = Num(wt, 0, 0) + Num(wt, pulsed ? 2 : 1, 0), every = Num(wt, 1, 0) + (pulsed ? 0 : Num(wt, 2, 0));
+            string timing = pulsed ? "MCPT" : "WT";
+            double first = Kept(timing, 0) + Kept(timing, pulsed ? 2 : 1), every = Kept(timing, 1) + (pulsed ? 0 : Kept(timing, 2));
             if (pulsed)
                 foreach (var p in pulses)
                     sources[p.Key] = new[] { p.Value[0] - 1, p.Value[2], p.Value[3] };

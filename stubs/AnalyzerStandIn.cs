@@ -410,6 +410,13 @@ namespace Agilent.B1500.Instrumentation.Bus
             output.AddRange(Encoding.ASCII.GetBytes(text + "\r\n"));
         }
 
+        /// <summary>Argument index of the setting last kept under mnemonic, as a number; 0 when none.</summary>
+        private double Kept(string mnemonic, int index)
+        {
+            string kept;
+            return settings.TryGetValue(mnemonic, out kept) ? Num(kept.Split(','), index, 0) : 0;
+        }
+
         private static string Text(double value)
         {
             return value.ToString(CultureInfo.InvariantCulture);

@@ -33,7 +33,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
         /// <summary>The given parameter list, or an empty one made at the first call that the caller fills and the command keeps.</summary>
         public virtual ParameterList GetParameters()
         {
-            if (parameters == null) parameters = new FixedParameterList();
+            if (parameters == null) parameters = new NumericParameterList();
             return parameters;
         }
 
@@ -78,19 +78,19 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics
             return string.Join(",", parts);
         }
 
-        private sealed class FixedParameterList : ParameterList
+        private sealed class NumericParameterList : ParameterList
         {
-            public FixedParameterList()
+            public NumericParameterList()
             {
             }
 
-            private FixedParameterList(FixedParameterList x) : base(x)
+            private NumericParameterList(NumericParameterList x) : base(x)
             {
             }
 
             public override object Clone()
             {
-                return new FixedParameterList(this);
+                return new NumericParameterList(this);
             }
 
             protected override ParameterType GetType(int ordinal)
