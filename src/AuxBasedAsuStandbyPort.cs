@@ -58,10 +58,10 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		/// <seealso cref="Agilent.B1500.Instrumentation.Models.TalroBex.Primitives.ChannelUnitPort.StabilizeChannel()"/>
 		protected override void StabilizeChannel(IControlUnitIO cuio)
 		{
-			// The backward path and In are only queued, but the final forward switch is written at
-			// once, so the queued steps must be sent before it or in the same batch.
-			cuio.Enqueue(new Sapx(channel, Sap.Paths.Backward));
-			cuio.Enqueue(new In(channel));
+			// Every command is written at once, so the backward path, then In, then forward are
+			// applied in that order before the method returns, as in AuxBasedAsuPort.
+			cuio.Write(new Sapx(channel, Sap.Paths.Backward));
+			cuio.Write(new In(channel));
 			// Leaves the channel on the forward path after stabilizing, the same condition Idle
 			// sets.
 			cuio.Write(new Sapx(channel, Sap.Paths.Forward));
