@@ -29,19 +29,40 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			this.smu = Verify.NotNull(smu);
 		}
 
+		[XmlIgnore]
 		public ModuleSlot MfCmu
 		{
 			get { return mfCmu; }
 		}
 
+		public int MfCmuCode
+		{
+			get { return mfCmu.Number; }
+			set { mfCmu = ModuleSlot.Decode(value); }
+		}
+
+		[XmlIgnore]
 		public ModuleSlot HvSmu
 		{
 			get { return hvSmu; }
 		}
 
+		public int HvSmuCode
+		{
+			get { return hvSmu.Number; }
+			set { hvSmu = ModuleSlot.Decode(value); }
+		}
+
+		[XmlIgnore]
 		public ModuleSlot Smu
 		{
 			get { return smu; }
+		}
+
+		public int SmuCode
+		{
+			get { return smu.Number; }
+			set { smu = ModuleSlot.Decode(value); }
 		}
 	}
 }
