@@ -49,12 +49,12 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		//----------------------
 		public CmaCalibrationConfiguration Preserve()
 		{
-			return preset;
+			return new CmaCalibrationConfiguration(preset);
 		}
 
 		public void Restore(CmaCalibrationConfiguration preset)
 		{
-			this.preset = preset == null ? new CmaCalibrationConfiguration() : preset;
+			this.preset = preset == null ? new CmaCalibrationConfiguration() : new CmaCalibrationConfiguration(preset);
 		}
 
 		public override void SetUp()
