@@ -1,3 +1,4 @@
+using System;
 using Agilent.B1500.DataModels;
 
 namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
@@ -13,11 +14,11 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         /// <returns>created data-descriptor.</returns>
         private DatumDescriptor CreateVSrcDatum()
         {
-            // The valid range runs from Start to Stop; if Start is above Stop, Min is greater than
-            // Max.
+            // The valid range spans Start and Stop, with Min the lower and Max the higher of
+            // the two.
             QualifiedDoubleRange validyRange = new QualifiedDoubleRange();
-            validyRange.MinValue.Value = this.intrinsic.Start.Value;
-            validyRange.MaxValue.Value = this.intrinsic.Stop.Value;
+            validyRange.MinValue.Value = Math.Min(this.intrinsic.Start.Value, this.intrinsic.Stop.Value);
+            validyRange.MaxValue.Value = Math.Max(this.intrinsic.Start.Value, this.intrinsic.Stop.Value);
 
             return new DatumDescriptor(this.SrcDatumName, null, PhysicalUnit.Voltage, validyRange);
         }
