@@ -406,7 +406,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         /// <returns>the step count value.</returns>
         protected override IQualifiedDouble GetStepCount()
         {
-            return new IntegralQualifiedDouble(this.intrinsic.Step, new InvalidValidityQualifier());
+            return new IntegralQualifiedDouble(this.intrinsic.Step, new ValidValidityQualifier());
         }
 
         /// <summary>
