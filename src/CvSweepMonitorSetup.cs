@@ -111,14 +111,14 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         }
 
         /// <summary>
-        /// Matches CmuMonitorSetup but casts to CmuCMonitorSetup, so a sequence entry of another
-        /// CmuMonitorSetup subtype makes the cast throw.
+        /// Applies the callback to every CmuCMonitorSetup entry of the sequence; entries of other
+        /// types are skipped.
         /// </summary>
         public void SetGettingFrequency(CmuCmDataConverter.GetFrequency getFrequency)
         {
             for (int i = 0; i < sequence.Count; i++)
             {
-                if (this.sequence[i] is CmuMonitorSetup)
+                if (this.sequence[i] is CmuCMonitorSetup)
                 {
                     CmuCMonitorSetup cmuSetup = (CmuCMonitorSetup)this.sequence[i];
                     cmuSetup.SetGettingFrequency(getFrequency);
@@ -260,7 +260,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         {
             for (int i = 0; i < this.sequence.Count; i++)
             {
-                if (this.sequence[i] is CmuMonitorSetup)
+                if (this.sequence[i] is CmuCMonitorSetup)
                 {
                     CmuCMonitorSetup setup = (CmuCMonitorSetup)this.sequence[i];
 
