@@ -336,10 +336,13 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public DataBufferReaderParameterList()
         { }
 
+        private DataBufferReaderParameterList(DataBufferReaderParameterList x) : base(x)
+        { }
+
         public override object Clone()
         {
-            // Returns an empty list, so any parameters already set are not copied into the clone.
-            return new DataBufferReaderParameterList();
+            // Returns a copy, so any parameters already set are carried into the clone.
+            return new DataBufferReaderParameterList(this);
         }
 
         public int Iteration
@@ -671,16 +674,15 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                 this.dataEnded = false;
             }
 
-            for (int n = 0; n < this.decoders.Length; n++)
+            for (int n = 0, j = 0; n < this.decoders.Length; n++)
             {
                 if (this.decoders[n] is NullSmuImDataDecoder)
                 { continue; }
                 if (this.decoders[n] is NullSmuVmDataDecoder)
                 { continue; }
-                // The decoder position n is used as the byte offset, not a count of the decoders
-                // that produce data. When a null SMU decoder sits before another decoder, that
-                // decoder reads at 4 * n inside a block of 4 * count bytes.
-                var v = this.decoders[n].Decode(new Intrinsics.DataFmtXBin4B(block, 4 * n));
+                // The byte offset comes from j, a count of the decoders that take a value from the
+                // block, so null SMU decoders do not shift the later values.
+                var v = this.decoders[n].Decode(new Intrinsics.DataFmtXBin4B(block, 4 * j++));
                 if (v == null)
                 {
                     if (this.decoders[n] is IConvertableDataDecoder)
