@@ -152,7 +152,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		{
 			get
 			{
-				return this.preset.GetCalibrationFile();
+				return this.GetCalibrationFile();
 			}
 			set
 			{
