@@ -194,9 +194,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 
             n1++;
             n3++;
-            // The fit starts at the earlier of the first sample after 100 µs and the first sample
+            // The fit starts at the later of the first sample after 100 µs and the first sample
             // after the last one below VgsOff.
-            start = n3 < n1 ? n3 : n1;
+            start = n3 > n1 ? n3 : n1;
             end = n2;
 
             // Too few samples in the window gives 0 capacitance instead of a fit.
