@@ -84,7 +84,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         private void SetDelay(double value)
         {
             // Clamped to between periodicDelay and maxDuration.
-            this.sampling.Delay = Math.Max(periodicDelay, Math.Min(value, maxDuration));
+            this.sampling.Delay = Math.Max(periodicDelay, Math.Min(value + periodicDelay, maxDuration));
         }
 
         private double GetDuration()
@@ -166,7 +166,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                 var item = buffer[i];
                 for (var j = 0; j < times; j++)
                 {
-                    set.Add(new GateChargeTimeDomainSample(CreateTime(this.GetDelay() + i * interval + j * interval / times, maxTimingResolution), Interpolate(last[0], item[0], j, times), Interpolate(last[1], item[1], j, times)));
+                    set.Add(new GateChargeTimeDomainSample(CreateTime(this.GetDelay() + (i - 1) * interval + j * interval / times, maxTimingResolution), Interpolate(last[0], item[0], j, times), Interpolate(last[1], item[1], j, times)));
                 }
             }
             // The final raw sample is added on its own, since the loop only emits points from each
