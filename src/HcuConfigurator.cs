@@ -50,15 +50,18 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 
         public HcuConfiguration Preserve()
         {
-            return this.preset;
+            return new HcuConfiguration(this.preset);
         }
 
         public void Restore(HcuConfiguration preset)
         {
             // A null argument resets to an empty configuration rather than failing. The default
-            // channel is then re-picked so a usable selection remains.
-            this.preset = (preset == null) ? new HcuConfiguration() : preset;
-            this.SetHcSmu();
+            // channel is picked when no channel is selected, so a usable selection remains.
+            this.preset = (preset == null) ? new HcuConfiguration() : new HcuConfiguration(preset);
+            if (this.preset.HcSmu == null)
+            {
+                this.SetHcSmu();
+            }
         }
 
         void IHcuConfigurator.Configure()
