@@ -187,17 +187,28 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         }
 
         /// <summary>
-        /// Replaces the charge domain and the analytic result with fresh objects before the lookup.
+        /// Replaces the time domain, charge domain, correction, extraction and the analytic result
+        /// with fresh objects before the lookup.
         /// If the target has no stored entry, no data from an earlier measurement stays visible.
         /// </summary>
         public bool RetrieveJesd24_2()
         {
             lock (sync)
             {
+                timeDomain = new NullTimeDomainCurrentLoadGateCharge();
                 chargeDomain = new NullChargeDomainMeasuredGateCharge();
+                jesd24_2Extraction = new NullGateChargeJesd24_2Extraction();
+                correction = new NullGateChargeCorrection();
                 jesd24_2 = new AnalyticJesd24_2(dut, switching);
 
-                return store.Retrieve(targeting(), ref jesd24_2);
+                if (!store.Retrieve(targeting(), ref jesd24_2))
+                {
+                    return false;
+                }
+
+                jesd24_2Extraction = new GateChargeJesd24_2Extraction(jesd24_2);
+
+                return true;
             }
         }
 
