@@ -158,10 +158,18 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                 // The old results are reset first, so a failed lookup leaves fresh empty results
                 // rather than stale ones from an earlier target.
                 chargeDomain = new NullChargeDomainMeasuredGateCharge();
+                timeDomain = new NullTimeDomainGateCharge();
+                jesd24_2Extraction = new NullGateChargeJesd24_2Extraction();
+                correction = new NullGateChargeCorrection();
                 jesd24_2 = new AnalyticJesd24_2(dut, switching);
 
                 // Retrieve
-                return store.Retrieve(targeting(), ref jesd24_2);
+                bool found = store.Retrieve(targeting(), ref jesd24_2);
+                if (found)
+                {
+                    jesd24_2Extraction = new GateChargeJesd24_2Extraction(jesd24_2);
+                }
+                return found;
             }
         }
 
