@@ -158,7 +158,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 				new IsPair(IsRange.Is10uALimitedAuto,  IsActualRange.Is10uA1ppm),
 				new IsPair(IsRange.Is100uALimitedAuto,  IsActualRange.Is100uA1ppm),
 				new IsPair(IsRange.Is1mALimitedAuto, IsActualRange.Is1mA1ppm), 
-				new IsPair(IsRange.Is10mALimitedAuto,  IsActualRange.Is10mA1ppm),
+				new IsPair(IsRange.Is10mALimitedAuto,  IsActualRange.Is10mA1ppm8mAMax),
 				new IsPair(IsRange.Is100mALimitedAuto,  IsActualRange.Is100mA1ppm),
 				new IsPair(IsRange.Is1ALimitedAuto,  IsActualRange.Is1AMax1ppm),
 		};
