@@ -58,9 +58,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         }
         private void SetOutputRoute(IControlUnitIO cuio)
         {
-            // The route command is written only when the stored route is Unknown; any other stored
+            // The route command is written only when the stored route is known; an Unknown stored
             // route leaves the instrument untouched.
-            if (route == Erhvp.Route.Unknown)
+            if (route != Erhvp.Route.Unknown)
             {
                 cuio.Write(new Erhvp(route));
             }
