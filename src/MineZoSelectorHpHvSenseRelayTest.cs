@@ -70,7 +70,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
             AssertClosedCircuit(DeviceAddress.RelayJ0, DeviceAddress.RelayK3);
             AssertClosedCircuit(DeviceAddress.RelayJ0, DeviceAddress.RelayJ3);
 
-            AssertOpenCircuit(new[] { DeviceAddress.RelayJ0, DeviceAddress.RelayJ3 }, DeviceAddress.RelayJ0);
+            AssertOpenCircuit(new[] { DeviceAddress.RelayK3, DeviceAddress.RelayJ3 }, DeviceAddress.RelayJ0);
             AssertOpenCircuit(DeviceAddress.RelayJ0, DeviceAddress.RelayK3);
             AssertOpenCircuit(DeviceAddress.RelayJ0, DeviceAddress.RelayJ3);
         }
