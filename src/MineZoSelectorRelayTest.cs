@@ -135,11 +135,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
 		/// </summary>
 		public bool Test() {
 			try {
-				// Extended mode is left only when the test succeeds; after an exception
-				// ExitExtendedCommandMode is not called.
+				// Extended mode is left in finally, whether the test succeeds or throws.
 				Context.Cuio.EnterExtendedCommandMode();
 				TestRelays();
-				Context.Cuio.ExitExtendedCommandMode();
 				return true;
 			} catch (RelayTestException e) {
 				Trace.WriteLine(e.ToString());
@@ -148,6 +146,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
 			} catch (Exception e) {
 				Trace.WriteLine(e.ToString());
 				throw;
+			} finally {
+				Context.Cuio.ExitExtendedCommandMode();
 			}
 		}
 
