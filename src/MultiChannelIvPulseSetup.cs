@@ -279,7 +279,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
 		/// </summary>
 		public override void SetUp() {
 			switch (sequence.Count) {
-				case -1:
+				case 1:
 					SetUpForSingleChannel();
 					break;
 				case 0:
