@@ -225,9 +225,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         }
         private DatumDescriptor CreateIndex()
         {
-            // The index runs from 1 to primary steps times secondary steps, for example 11 steps
+            // The index runs from 1 to primary samples times secondary steps, for example 11 samples
             // times 3 secondary steps gives 1 to 33.
-            int count = this.primary.StepCount * (this.secondary.Sweep.Enabled ? this.secondary.Sweep.Count : 1);
+            int count = this.primary.SampleCount * (this.secondary.Sweep.Enabled ? this.secondary.Sweep.Count : 1);
             return IndexDataGenerator.CreateDatum(this.indexName, 1, count);
         }
         #endregion
