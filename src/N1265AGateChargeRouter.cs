@@ -22,6 +22,11 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		protected Erpfgr.Route			route;
 
 		/// <summary>
+		/// Requested route mode.
+		/// </summary>
+		private Erpfgr.Route			requested;
+
+		/// <summary>
 		/// Drain resistor.
 		/// </summary>
 		protected int					drainR;
@@ -37,7 +42,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		public N1265AGateChargeRouter(Channel gate, double gateR)
 		{
 			// The requested gate resistance is mapped to a route once, at construction;
-			// ChangeRoute later overwrites it with the route it finds on the instrument.
+			// ChangeRoute holds the route it finds on the instrument in it until RestoreRoute
+			// puts the requested one back.
 			this.gate	= Verify.NotNull(gate);
 			route		= Erpfgr.Route.Gate1M.Map(gateR);
 			drainR		= 0;
@@ -68,6 +74,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			}
 
 			Erpfgr.Route temp = Query(cuio);
+			requested = route;
 
 			if (temp != route)
 			{
@@ -97,6 +104,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			{
 				Switch(cuio);
 			}
+
+			route = requested;
 		}
 
 
