@@ -847,10 +847,10 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         /// </summary>
         public TalroBex.Intrinsics.DataFmt1XBin8B ReadAsDataFmt1XBin8B()
         {
-            // iReaded is bumped before the check and again in the shift, so each call uses two
-            // indices and returns every other value. Once it passes numberOfPoints, Empty is
+            // iReaded is bumped once in the shift, so each call uses one index starting at 0.
+            // Once it reaches numberOfPoints, Empty is
             // returned.
-            if (++iReaded > numberOfPoints)
+            if (iReaded >= numberOfPoints)
             {
                 return TalroBex.Intrinsics.DataFmt1XBin8B.Empty;
             }
@@ -1195,8 +1195,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                 }
                 // The value is stored as a count of ticks, each one millionth of the range. On the
                 // 20 V range, 1.5 V gives 1.5 / 0.00002 = 75000 ticks. A negative value is cast to
-                // ulong before masking, so only its low 32 bits are kept.
-                ulong ul = (ulong)(d / dVTick);
+                // long then ulong before masking, so only its low 32 bits are kept.
+                ulong ul = (ulong)(long)(d / dVTick);
                 // Only 32 bits fit in the field that starts at bit 16 of the base word, so any
                 // higher bits are dropped.
                 ul &= 0xffffffff;
@@ -1216,7 +1216,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                 }
                 // The current value uses the same tick scaling on dITick. On the 1 mA range, 0.5
                 // mA gives 0.0005 / 0.000000001 = 500000 ticks.
-                ulong ul = (ulong)(d / dITick);
+                ulong ul = (ulong)(long)(d / dITick);
                 ul &= 0xffffffff;
                 ret |= ul << 16;
             }
