@@ -205,9 +205,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         /// <returns>A configuration snapshot.</returns>
         public PowerFixtureGateConfiguration Preserve()
         {
-            // Returns the live preset rather than a copy, so later edits through this configurator
-            // also change the returned object.
-            return preset;
+            // Returns a copy of the preset, so later edits through this configurator
+            // do not change the returned object.
+            return new PowerFixtureGateConfiguration(preset);
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public void Restore(PowerFixtureGateConfiguration preset)
         {
             // A null preset is replaced with the defaults: disabled, no driver, resistor G0R0.
-            this.preset = preset == null ? new PowerFixtureGateConfiguration() : preset;
+            this.preset = preset == null ? new PowerFixtureGateConfiguration() : new PowerFixtureGateConfiguration(preset);
         }
 
         /// <summary>
