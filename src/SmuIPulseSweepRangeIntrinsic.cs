@@ -327,6 +327,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
         }
 
         private void SetRanging(SmuIsRanging value) {
+            if (!Rangings.Contains(value))
+                throw new ArgumentException("The unit offers no such pulsed ranging.", "value");
             ranging = value;
         }
 
@@ -335,7 +337,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
         }
 
         private void SetRangingCode(int value) {
-            ranging = SmuIsRanging.Decode(value);
+            SetRanging(SmuIsRanging.Decode(value));
         }
 
         private SmuIsRange GetRange() {
