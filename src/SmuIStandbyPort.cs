@@ -323,7 +323,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
 
 		/// <summary>
 		/// Initializing constructor.
-		/// Source and compliance of <paramref name="intrinsic"/> are set to zero.
+		/// Source and compliance of the kept copy are set to zero; <paramref name="intrinsic"/> itself
+		/// is left unchanged.
 		/// </summary>
 		/// <param name="unit">
 		/// An instance expressing an ultra high current unit that this port assumes the role of.
@@ -341,7 +342,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
 
 		/// <summary>
 		/// Initializing constructor.
-		/// Source and compliance of <paramref name="intrinsic"/> are set to zero.
+		/// Source and compliance of the kept copy are set to zero; <paramref name="intrinsic"/> itself
+		/// is left unchanged.
 		/// </summary>
 		/// <param name="unit">
 		/// An instance expressing a high voltage current unit that this port assumes the role of.
@@ -433,10 +435,11 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
 		}
 
 		/// <summary>
-		/// This changes the caller's intrinsic in place before it is cloned, so the caller sees its
-		/// source and compliance set to zero too.
+		/// This works on a clone of the caller's intrinsic, so the caller's source and compliance
+		/// stay as they were.
 		/// </summary>
 		private static SmuIStepBiasIntrinsic Zero(SmuIStepBiasIntrinsic intrinsic) {
+			intrinsic = (SmuIStepBiasIntrinsic)intrinsic.Clone();
 			// Both values go to zero, so Inspect's power check is given a zero pair.
 			intrinsic.Source = zero;
 			intrinsic.Compliance = zero;
