@@ -282,7 +282,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
             
             protected override IQualifiedDouble GetStepCount()
             {
-                return new IntegralQualifiedDouble(intrinsic.Step, new InvalidValidityQualifier());
+                return new IntegralQualifiedDouble(intrinsic.Step);
             }
             
             protected override int GetSampleCount()
