@@ -50,8 +50,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
       set
       {
         // Rounds before the cast so that, for example, 9.9999 becomes 10 rather than being
-        // truncated to 9. No range check is made on this path.
-        this.sprm.PulseCount = (int)DoubleConverter.Round(value.Value, 1);
+        // truncated to 9. A null value falls back to 1 pulse, and the count is range checked.
+        this.sprm.PulseCount = this.InspectCount(value == null ? 1 : (int)DoubleConverter.Round(value.Value, 1));
       }
     }
     public IQualifiedDouble[] Counts
