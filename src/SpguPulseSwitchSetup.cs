@@ -70,9 +70,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 
 		public virtual IQualifiedDouble Delay {
 			get { return odsw.Delay; }
-			// These public setters write straight to Odsw without the range checks in SetDelay and
+			// These public setters go through the range checks in SetDelay and
 			// SetWidth.
-			set { odsw.Delay = value; }
+			set { SetDelay(value); }
 		}
 
 		public IQualifiedDouble[] Delays {
@@ -81,7 +81,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 
 		public virtual IQualifiedDouble Width {
 			get { return odsw.Width; }
-			set { odsw.Width = value; }
+			set { SetWidth(value); }
 		}
 
 		public IQualifiedDouble[] Widths {
