@@ -18,13 +18,11 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         }
 
         /// <summary>
-        /// Ordinal 0 is typed as Double and every later ordinal as Integer.
+        /// Every ordinal, the program number at 0 included, is typed as Integer.
         /// </summary>
         protected override Agilent.B1500.Instrumentation.Models.Generic.Intrinsics.ParameterList.ParameterType GetType (int ordinal)
         {
-            return ordinal == 0
-                ? Agilent.B1500.Instrumentation.Models.Generic.Intrinsics.ParameterList.ParameterType.Double
-                : Agilent.B1500.Instrumentation.Models.Generic.Intrinsics.ParameterList.ParameterType.Integer;
+            return Agilent.B1500.Instrumentation.Models.Generic.Intrinsics.ParameterList.ParameterType.Integer;
         }
 
         protected override void Verify (int value, int ordinal)
