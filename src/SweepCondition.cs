@@ -149,9 +149,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 
             // When abort is on, SkipAnyAbnormal is kept, because only the ERRMSK recall can
             // establish it. Any other criterion becomes StopAnyAbnormal.
-            if (wm.AutoSweepAbort.Equals (Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics.AutoSamplingAbortSwitch.Off))
+            if (wm.AutoSweepAbort.Equals (Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics.AutoSweepAbortSwitch.Off))
                 condition = Agilent.B1500.Instrumentation.Models.Spa.Primitives.SweepStopCriterion.None;
-            else if (wm.AutoSweepAbort.Equals (Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics.AutoSamplingAbortSwitch.On) &&
+            else if (wm.AutoSweepAbort.Equals (Agilent.B1500.Instrumentation.Models.TalroBex.Intrinsics.AutoSweepAbortSwitch.On) &&
                      !condition.Equals (Agilent.B1500.Instrumentation.Models.Spa.Primitives.SweepStopCriterion.SkipAnyAbnormal))
                 condition = Agilent.B1500.Instrumentation.Models.Spa.Primitives.SweepStopCriterion.StopAnyAbnormal;
         }
