@@ -52,13 +52,13 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
         }
 
         public UhcuConfiguration Preserve() {
-            return this.preset;
+            return new UhcuConfiguration(this.preset);
         }
 
         public void Restore(UhcuConfiguration preset) {
             this.preset = preset == null
                         ? new UhcuConfiguration()
-                        : preset;
+                        : new UhcuConfiguration(preset);
             return;
         }
 
