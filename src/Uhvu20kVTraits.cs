@@ -202,7 +202,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
             SmuIsRange.Is10uA1ppm,
             SmuIsRange.Is100uA1ppm,
             SmuIsRange.Is1mA1ppm,
-            SmuIsRange.Is10mA1ppm            
+            SmuIsRange.Is10mA1ppm,
+            SmuIsRange.Is100mA1ppm20mAMax
             );
         
         private static readonly SmuVsRangingSet vsRangings = new SmuVsRangingSet(
