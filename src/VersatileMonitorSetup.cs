@@ -450,7 +450,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 
     /// <summary>
     /// Z and Y observables on the same CMU unit cannot be combined, because CreateCmuZYDecoders can
-    /// return only one pair per call. Both directions are checked because either kind may come
+    /// return only one pair per unit. Both directions are checked because either kind may come
     /// first in the sequence.
     /// </summary>
     private void AssertCmuImpedanceAdmittanceConsistency()
@@ -687,9 +687,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
     }
 
     /// <summary>
-    /// Builds one Z or Y decoder pair for CMU real/imaginary observables. Only the first
-    /// observable's unit is used to find the Cmu, so all entries are assumed to be on one unit. Z
-    /// is checked first, so when both Z and Y entries are selected, only Z decoders are returned.
+    /// Builds Z and Y decoder pairs for CMU real/imaginary observables. Z decoders use the unit of
+    /// the Z entries and Y decoders use the unit of the Y entries. When both Z and Y entries are
+    /// selected, the Z decoders come first.
     /// </summary>
     private ChannelDataDecoder[] CreateCmuZYDecoders(ArrayList observables, DatumDescriptorSet selection)
     {
@@ -702,6 +702,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
       // Gather all information
       VersatileObservableSetup firstObsv = observables[0] as VersatileObservableSetup;
       Cmu cmu = FindUnitFor(firstObsv.Unit) as Cmu;
+      Cmu zCmu = cmu;
+      Cmu yCmu = cmu;
+      ChannelDataDecoder[] zDecoders = null;
       DatumDescriptor reZ = null;
       DatumDescriptor imZ = null;
       DatumDescriptor reY = null;
@@ -712,18 +715,22 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         if (observable.Type.Equals(VersatileObservableType.CmuReZ))
         {
           reZ = FindDatumDescriptor(observable.Name, selection);
+          zCmu = FindUnitFor(observable.Unit) as Cmu;
         }
         else if (observable.Type.Equals(VersatileObservableType.CmuImZ))
         {
           imZ = FindDatumDescriptor(observable.Name, selection);
+          zCmu = FindUnitFor(observable.Unit) as Cmu;
         }
         else if (observable.Type.Equals(VersatileObservableType.CmuReY))
         {
           reY = FindDatumDescriptor(observable.Name, selection);
+          yCmu = FindUnitFor(observable.Unit) as Cmu;
         }
         else if (observable.Type.Equals(VersatileObservableType.CmuImY))
         {
           imY = FindDatumDescriptor(observable.Name, selection);
+          yCmu = FindUnitFor(observable.Unit) as Cmu;
         }
       }
       
@@ -736,19 +743,32 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         reZ = (reZ==null) ? GetUniqueDatum(selection) : reZ;
         imZ = (imZ==null) ? GetUniqueDatum(selection) : imZ;
 		
-        return cmu.CreateStrictZDataDecoders(reZ, imZ);
+        zDecoders = zCmu.CreateStrictZDataDecoders(reZ, imZ);
       }
 
       // Create Y complex decoders
       if ((reY!=null) || (imY!=null))
       {
-        reY = (reY==null) ? GetUniqueDatum(selection) : reY;
-        imY = (imY==null) ? GetUniqueDatum(selection) : imY;
+        // The Z pair's names count as taken, so a Y placeholder does not reuse a Z placeholder.
+        DatumDescriptorSet taken = selection.Clone();
+        foreach (DatumDescriptor z in new DatumDescriptor[] { reZ, imZ })
+        {
+          if ((z!=null) && (taken.IndexOf(z)<0)) taken.Add(z);
+        }
+        reY = (reY==null) ? GetUniqueDatum(taken) : reY;
+        imY = (imY==null) ? GetUniqueDatum(taken) : imY;
 
-        return cmu.CreateStrictYDataDecoders(reY, imY);
+        ChannelDataDecoder[] yDecoders = yCmu.CreateStrictYDataDecoders(reY, imY);
+        if (zDecoders == null)
+        {
+          return yDecoders;
+        }
+        ArrayList both = new ArrayList(zDecoders);
+        both.AddRange(yDecoders);
+        return (ChannelDataDecoder[])both.ToArray(typeof(ChannelDataDecoder));
       }
 
-      return null;
+      return zDecoders;
     }
 
     /// <summary>
