@@ -50,7 +50,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         protected VersatileObservableSetupSequnece(VersatileObservableSetupSequnece x)
             : base(x)
         {
-            this.queryCandidates = new CandidatesQuery(Fallback);
+            this.queryCandidates = x.queryCandidates;
 
             // Rebinds the copy's setups to the new sequence instead of the source.
             for (int i = 0; i < this.Count; i++)
