@@ -15,7 +15,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         /// <summary>
         /// These constants are used only as numbers throughout the tables, often in the other unit.
         /// For example, Is500AOfIs2000A1ppm appears as 500 V in the typical voltage lists, and
-        /// Vs60VOfVs100V1ppm is not read anywhere in this class.
+        /// Vs60VOfVs100V1ppm is read only as the first key of pulsePeakPowerRanges.
         /// </summary>
         private const double Vs60VOfVs100V1ppm = 60.0;
         private const double Vs100VOfVs100V1ppm = 100.0;
@@ -275,10 +275,10 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                     new PowerRange(200, 0.05),
                     new PowerRange(VirtualSmuAgB1505ATraits.Is1500AOfIs2000A1ppm, 0.008),
                     new PowerRange(3000, 0.004)};
-            // This is the DC table with the first row replaced by (100, 2000). Four methods use
+            // This is the DC table with the first row replaced by (60, 2000). Four methods use
             // it: the peak limits for a compliance, and the compliance limits for a peak.
             pulsePeakPowerRanges = new PowerRange[] {
-                    new PowerRange(VirtualSmuAgB1505ATraits.Vs100VOfVs100V1ppm, VirtualSmuAgB1505ATraits.Is2000AOfIs2000A1ppm),
+                    new PowerRange(VirtualSmuAgB1505ATraits.Vs60VOfVs100V1ppm, VirtualSmuAgB1505ATraits.Is2000AOfIs2000A1ppm),
                     new PowerRange(VirtualSmuAgB1505ATraits.Vs100VOfVs100V1ppm, 0.125),
                     new PowerRange(200, 0.05),
                     new PowerRange(VirtualSmuAgB1505ATraits.Is1500AOfIs2000A1ppm, 0.008),
