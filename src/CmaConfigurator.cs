@@ -103,13 +103,13 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		//----------------------
 		public CmaConfiguration Preserve()
 		{
-			return preset;
+			return new CmaConfiguration(preset);
 		}
 
 		public void Restore(CmaConfiguration preset)
 		{
 			// A null preset falls back to a fresh configuration so later reads never meet null.
-			this.preset = preset == null ? new CmaConfiguration() : preset;
+			this.preset = preset == null ? new CmaConfiguration() : new CmaConfiguration(preset);
 		}
 
 		void ICmaConfigurator.Configure()

@@ -296,19 +296,19 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 		}
 
 		/// <summary>
-		/// This returns the live preset object and not a copy, so later setter calls change what
-		/// the caller holds.
+		/// This returns a copy of the preset, so later setter calls do not change what the caller
+		/// holds.
 		/// </summary>
 		public GateChargeAdapterConfiguration Preserve()
 		{
-			return this.preset;
+			return new GateChargeAdapterConfiguration(this.preset);
 		}
 
 		public void Restore(GateChargeAdapterConfiguration preset)
 		{
 			// A null preset is replaced with a fresh configuration, and calibration is then
 			// reloaded to match the restored adapter.
-			this.preset = ((preset != null) ? preset : new GateChargeAdapterConfiguration());
+			this.preset = ((preset != null) ? new GateChargeAdapterConfiguration(preset) : new GateChargeAdapterConfiguration());
 			this.LoadCalibrationFile();
 		}
 

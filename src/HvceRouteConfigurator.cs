@@ -56,16 +56,16 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 
 
         /// <summary>
-        /// Returns the live preset, not a copy, so later changes here are seen by the caller.
+        /// Returns a copy of the preset, so later changes here are not seen by the caller.
         /// </summary>
         public HvceRouteConfiguration Preserve()
-        { return preset; }
+        { return new HvceRouteConfiguration(preset); }
 
         /// <summary>
         /// A null preset is replaced by a default one, so preset is never null afterwards.
         /// </summary>
         public void Restore(HvceRouteConfiguration preset)
-        { this.preset = preset==null ? new HvceRouteConfiguration() : preset; }
+        { this.preset = preset==null ? new HvceRouteConfiguration() : new HvceRouteConfiguration(preset); }
 
         void IHvceRouteConfigurator.Configure()
         { SetUp(); }

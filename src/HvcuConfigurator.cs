@@ -105,16 +105,14 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         /// </summary>
         public HvcuConfiguration Preserve()
         {
-            // Returns the live preset, not a copy, so changes to it affect this configurator.
-            return preset;
+            return new HvcuConfiguration(preset);
         }
         /// <summary>
         /// Replaces the configuration preset; <c>null</c> resets it to the defaults.
         /// </summary>
         public void Restore(HvcuConfiguration preset)
         {
-            // Keeps the given object itself rather than a copy.
-            this.preset = (preset == null) ? new HvcuConfiguration() : preset;
+            this.preset = (preset == null) ? new HvcuConfiguration() : new HvcuConfiguration(preset);
         }
         void IHvcuConfigurator.Configure()
         {

@@ -120,15 +120,14 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
     #region IPreserveRestoreSetUp
 
     /// <summary>
-    /// Hands out the live preset rather than a copy, so later setter calls also change what the
-    /// caller holds.
+    /// Hands out a copy of the preset, so later setter calls do not change what the caller holds.
     /// </summary>
     public PowerFixtureDrainConfiguration Preserve() {
-      return this.preset;
+      return new PowerFixtureDrainConfiguration(this.preset);
     }
     public void Restore(PowerFixtureDrainConfiguration preset) {
       // A null preset is replaced by a default one so later reads never see null.
-      this.preset = preset == null ? new PowerFixtureDrainConfiguration() : preset;
+      this.preset = preset == null ? new PowerFixtureDrainConfiguration() : new PowerFixtureDrainConfiguration(preset);
     }
 
     #endregion

@@ -251,8 +251,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
     /// <returns></returns>
     public PowerFixtureThermometerConfiguration Preserve()
     {
-      // Returns the live preset, not a copy; callers wanting an independent snapshot need Clone.
-      return preset;
+      return new PowerFixtureThermometerConfiguration(preset);
     }
 
     /// <summary>
@@ -263,7 +262,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
     {
       // A null preset resets to defaults: both channels off, two-second interval, default format.
       this.preset = (preset == null) ? 
-        new PowerFixtureThermometerConfiguration() : preset;
+        new PowerFixtureThermometerConfiguration() : new PowerFixtureThermometerConfiguration(preset);
     }
 
     /// <summary>

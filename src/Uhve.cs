@@ -470,11 +470,11 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         }
 
         /// <summary>
-        /// Returns the live preset, not a copy, so later changes to it affect this configurator.
+        /// Returns a copy of the preset, so later changes here do not affect it.
         /// </summary>
         public UhvuConfiguration Preserve()
         {
-            return this.preset;
+            return new UhvuConfiguration(this.preset);
         }
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         /// </summary>
         public void Restore(UhvuConfiguration preset)
         {
-            this.preset = preset == null ? new UhvuConfiguration() : preset;
+            this.preset = preset == null ? new UhvuConfiguration() : new UhvuConfiguration(preset);
         }
 
         void IUhvuConfigurator.Configure()
