@@ -293,8 +293,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
             private DatumDescriptor CreateVSrcDatum()
             {
                 QualifiedDoubleRange range = new QualifiedDoubleRange();
-                range.MinValue.Value = intrinsic.Start.Value;
-                range.MaxValue.Value = intrinsic.Stop.Value;
+                range.MinValue.Value = Math.Min(intrinsic.Start.Value, intrinsic.Stop.Value);
+                range.MaxValue.Value = Math.Max(intrinsic.Start.Value, intrinsic.Stop.Value);
                 return new DatumDescriptor(SrcDatumName, null, PhysicalUnit.Voltage, range);
             }
             
