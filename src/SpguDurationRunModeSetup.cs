@@ -44,13 +44,11 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
     {
       get
       {
-        // The property setter stores the value unchecked; only SetDuration applies the range
-        // check.
         return this.sprm.Duration;
       }
       set
       {
-        this.sprm.Duration = value;
+        this.SetDuration(value);
       }
     }
     public IQualifiedDouble[] Durations

@@ -163,13 +163,12 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         }
 
         /// <summary>
-        /// These setters store the value as given without range checks; the protected Set methods
-        /// below run the Inspect checks.
+        /// These setters go through the protected Set methods below, which run the Inspect checks.
         /// </summary>
         public virtual IQualifiedDouble Base
         {
             get { return this.spv.PulseBase; }
-            set { this.spv.PulseBase = value; }
+            set { this.SetBase(value); }
         }
 
         public IQualifiedDouble[] Bases
@@ -180,7 +179,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public virtual IQualifiedDouble Peak
         {
             get { return this.spv.PulsePeak; }
-            set { this.spv.PulsePeak = value; }
+            set { this.SetPeak(value); }
         }
 
         public IQualifiedDouble[] Peaks
@@ -191,7 +190,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public virtual IQualifiedDouble Delay
         {
             get { return this.spt.Delay; }
-            set { this.spt.Delay = value; }
+            set { this.SetDelay(value); }
         }
 
         public IQualifiedDouble[] Delays
@@ -202,7 +201,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public virtual IQualifiedDouble Width
         {
             get { return this.spt.Width; }
-            set { this.spt.Width = value; }
+            set { this.SetWidth(value); }
         }
 
         public IQualifiedDouble[] Widths
@@ -213,7 +212,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public virtual IQualifiedDouble Leading
         {
             get { return this.spt.Leading; }
-            set { this.spt.Leading = value; }
+            set { this.SetLeading(value); }
         }
 
         public IQualifiedDouble[] Leadings
@@ -224,7 +223,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         public virtual IQualifiedDouble Trailing
         {
             get { return this.spt.Trailing; }
-            set { this.spt.Trailing = value; }
+            set { this.SetTrailing(value); }
         }
 
         public IQualifiedDouble[] Trailings
