@@ -67,15 +67,15 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
     : base(x)
     {
       // The sequence and lmn are deep-cloned, so the copy can change them independently. The query
-      // is bound to the new instance, not to x. The port association and the custom candidates
-      // query are not copied, so the clone starts with the fallback query.
+      // is bound to the new instance, not to x. The port association is not copied; the
+      // candidates query is shared with x.
       this.sequence      = (VersatileObservableSetupSequnece) x.sequence.Clone();
       sequence.SetCandidatesQuery(GetCurrentAssignedUnits);
       this.indexName     = x.indexName;
       this.timeStampName = x.timeStampName;
       this.lmn           = (Lmn) x.lmn.Clone();
 
-      this.queryCandidates = Fallback;
+      this.queryCandidates = x.queryCandidates;
       this.port          = null;
     }
 
