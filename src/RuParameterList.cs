@@ -40,14 +40,14 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         protected override ParameterType GetType(int ordinal)
         {
             if(ordinal < 2)
-                return ParameterType.Numeric;
+                return ParameterType.Integer;
 
             return ParameterType.Enumeration;
         }
 
         protected override void Verify(int value, int ordinal)
         {
-            // Only the two numeric parameters are range-checked; the exception reports the user
+            // Only the two program numbers are range-checked; the exception reports the user
             // area as 1 to 1000.
             if (ordinal < 2 && !ProgramMemoryTraits.ProgramNumber.UserArea.InRange(value))
                 throw new ProgramNumberOutOfRangeException(1, 1000, value);

@@ -40,7 +40,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
         protected override ParameterType GetType(int ordinal)
         {
             if(ordinal < 1)
-                return ParameterType.Numeric;
+                return ParameterType.Integer;
 
             return ParameterType.Enumeration;
         }
