@@ -69,7 +69,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                                                                                     });
 
         /// <summary>
-        /// This is the resolution table for pulsed current values. It also tops out at 10 mA.
+        /// This is the resolution table for pulsed current values. Like the pulsed range map, it
+        /// ends with the 100 mA range capped at 20 mA.
         /// </summary>
         private static readonly ResolutionTable pulsedIsResolutionTable = CreateResolutionTable(new Intrinsics.SmuIsRange[]
                                                                                     {
@@ -77,6 +78,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                                                                                         Intrinsics.SmuIsRange.Is100uA1ppm,
                                                                                         Intrinsics.SmuIsRange.Is1mA1ppm,
                                                                                         Intrinsics.SmuIsRange.Is10mA1ppm,
+                                                                                        Intrinsics.SmuIsRange.Is100mA1ppm20mAMax,
                                                                                     });
 
         /// <summary>
