@@ -78,6 +78,13 @@ public class GateChargeJobsTests
             Assert.Equal(20, m.HighVoltage.TimeDomain.Vds[0].Value, 9);
             Assert.Throws<GateChargeJesd24_2ExtractionFailedException>(() => m.HighVoltage.ExtractJesd24_2());
             Assert.Throws<GateChargeJesd24_2ExtractionFailedException>(() => m.HighCurrent.ExtractJesd24_2());
+
+            // Retrieving a target never measured leaves none of the measured waveforms visible.
+            ((GateChargeMeasurement)m).Targeting = () => "another device";
+            Assert.False(m.HighVoltage.RetrieveJesd24_2());
+            Assert.False(m.HighCurrent.RetrieveJesd24_2());
+            Assert.Single(m.HighVoltage.TimeDomain.Time);
+            Assert.Single(m.HighCurrent.TimeDomain.Time);
         }
     }
 

@@ -86,6 +86,12 @@ public class MainframeJobsTests
             again.Gate.Sync();
             Assert.Equal("SMU2:HC", ((IHcuConfigurator)again.Hcu).HcSmu.Name);
             Assert.Equal("SMU3:HC", ((IPowerFixtureGateConfigurator)again.Gate).Driver.Name);
+
+            // A preserved configuration is a snapshot: later edits leave it, and Restore brings it back.
+            var saved = pf.Gate.Preserve();
+            gate.Enabled = false;
+            pf.Gate.Restore(saved);
+            Assert.True(gate.Enabled);
             Setup.ThrowOnError(b.Context);
         }
     }

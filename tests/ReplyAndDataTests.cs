@@ -138,5 +138,11 @@ public class ReplyAndDataTests
             Assert.True(rows[k][1].Validity.Valid);
         }
         Assert.False(reader.DataEnded);
+
+        // Read a word at a time, the sweep gives each point once, from the first.
+        cuio.Write(new Xe());
+        var counts = new System.Collections.Generic.List<uint>();
+        for (DataFmt1XBin8B word; !(word = cuio.ReadAsDataFmt1XBin8B()).Equals(DataFmt1XBin8B.Empty); ) counts.Add(word.D);
+        Assert.Equal(new uint[] { 0, 1000, 2000, 3000 }, counts);
     }
 }

@@ -74,6 +74,11 @@ public class SpguSelectorAndScriptJobsTests
             Assert.Equal("ERHPL 1", b.Io.Written.Last(c => c.StartsWith("ERHPL ")));
             Assert.Contains("XXERHPR 12,1", b.Io.Written);
             Assert.Contains("XXERHPR 30,1", b.Io.Written);
+
+            // A relay stuck closed fails the diagnosis, which still leaves the extended command mode.
+            b.Io.Device.Write("XXERHPR 99,1");
+            Assert.False(selector.Diagnose());
+            Assert.Equal("XXENTER 0", b.Io.Written.Last(c => c.StartsWith("XXENTER")));
         }
     }
 

@@ -91,6 +91,11 @@ public class SweepJobsTests
                 Assert.Equal(levels[k] * 1e6, log[k][1].Value, 6);
             }
             Assert.Contains("WI 4,4,0,1E-07,1E-05,3,20", b.Io.Written);
+            // The index of the double sweep runs over its six samples, there and back.
+            source.IndexName = "N";
+            var data = new DatumDescriptorSet();
+            source.CollectData(data);
+            Assert.Equal(6.0, data[data.IndexOf(new DatumDescriptor("N"))].Range.MaxValue.Value);
             Setup.ThrowOnError(b.Context);
         }
     }
@@ -133,6 +138,12 @@ public class SweepJobsTests
             }
             Assert.Contains("MCPWNX 2,6,1,0,0,0,2,0.001", b.Io.Written);
             Assert.Contains("MCPNX 3,1,1,0,1,0.001", b.Io.Written);
+            // A lone pulsed channel takes the single-channel set-up: its pulse starts without delay.
+            var alone = new SmuIvPulseChannelSetup(b.Context, A);
+            alone.Pulse.DelayTimeValue = 1e-4;
+            pulse.SetupSequenceIO = new[] { alone };
+            pulse.SetUp();
+            Assert.Equal("MCPNT 4,0,0.001", b.Io.Written.Last(c => c.StartsWith("MCPNT")));
             Setup.ThrowOnError(b.Context);
         }
     }
