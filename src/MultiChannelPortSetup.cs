@@ -312,9 +312,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
             ChannelUnitPortMap portMap = this.Context.Configuration.Ports;
             ChannelUnitPort[] idleSet = this.Context.Configuration.Ports.ToArray();
 
-            // The flag is named clean but holds whether any configured port is biased; the wait
-            // below runs only when it is false.
-            bool clean = ChannelUnitPort.IsBiased(idleSet);
+            bool anyBiased = ChannelUnitPort.IsBiased(idleSet);
 
             SelectorPortWrapperCollector selectorMap = this.Context.Configuration.Accessory.SelectorPortMapProvider.Create();
             for (int i = this.sequence.Count; 0 < i; )
@@ -330,7 +328,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                 selectorMap.Wrap(channelUnitPort).Stabilize(this.Context.Cuio);
             }
 
-            if (false == clean)
+            if (false == anyBiased)
                 this.Context.Cuio.WaitForZero();
 
             // Ports not in this sequence are resumed only after the stabilize pass and the
