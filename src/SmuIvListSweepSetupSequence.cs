@@ -155,7 +155,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 				var values = new QualifiedDoubleRange();
 				values.MinValue.Value = r.StartValue;
 				values.MaxValue.Value = r.StopValue;
-				var dscr = new DatumDescriptor(DatumName, (string)null,
+				var dscr = new DatumDescriptor(DatumName, null,
 					range.Current ? PhysicalUnit.Current : PhysicalUnit.Voltage, values);
 				if (collection.IndexOf(dscr) >= 0)
 				{

@@ -118,7 +118,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			var range = new QualifiedDoubleRange();
 			range.MinValue.Value = Math.Min(Sweep.StartValue, Sweep.StopValue);
 			range.MaxValue.Value = Math.Max(Sweep.StartValue, Sweep.StopValue);
-			var dscr = new DatumDescriptor(DatumName, (string)null,
+			var dscr = new DatumDescriptor(DatumName, null,
 				Sweep.Current ? PhysicalUnit.Current : PhysicalUnit.Voltage, range);
 			if (collection.IndexOf(dscr) >= 0)
 			{

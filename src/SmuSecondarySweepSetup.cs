@@ -215,7 +215,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			}
 			range.MinValue.Value = min;
 			range.MaxValue.Value = max;
-			var dscr = new DatumDescriptor(bias.DatumName, (string)null, unit, range);
+			var dscr = new DatumDescriptor(bias.DatumName, null, unit, range);
 			if (collection.IndexOf(dscr) >= 0)
 			{
 				throw new DuplicateDataNameException(dscr.Name);

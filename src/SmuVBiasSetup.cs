@@ -236,7 +236,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
 			var range = new QualifiedDoubleRange();
 			range.MinValue.Value = -bound;
 			range.MaxValue.Value = bound;
-			return new DatumDescriptor(DatumName, (string)null, PhysicalUnit.Voltage, range);
+			return new DatumDescriptor(DatumName, null, PhysicalUnit.Voltage, range);
 		}
 	}
 }

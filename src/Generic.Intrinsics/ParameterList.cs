@@ -63,8 +63,7 @@ namespace Agilent.B1500.Instrumentation.Models.Generic.Intrinsics
         public void Add(double value)
         {
             int ordinal = PrepareAdd();
-            ParameterType type = GetType(ordinal);
-            switch (type)
+            switch (GetType(ordinal))
             {
                 case ParameterType.None:
                     throw new ArgumentOutOfRangeException("ordinal", ordinal, "No parameter is taken at this ordinal.");
