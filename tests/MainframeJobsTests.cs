@@ -54,7 +54,7 @@ public class MainframeJobsTests
     {
         using (var b = new Bench())
         {
-            b.Io.Device.DigitalIOMode = 4;
+            b.Io.Device.DigitalIOMode = DigitalPortMode.PowerFixtureControl.Code;
             b.Io.Device.Fixture = "N1265A";
             var pf = new PowerFixture(b.Context);
             IUhcuConfigurator uhcu = pf.Uhcu;

@@ -77,7 +77,7 @@ public class SweepJobsTests
             // A log double current sweep of A alone, 0.1 uA to 10 uA in 3 steps and back, with I and V measured.
             source.Primary.SetupSequenceIO = new[] { Range(b, A, 1e-7, 1e-5, true, 20) };
             source.Primary.StepCount = 3;
-            source.Primary.ModeCode = 4;
+            source.Primary.ModeCode = LogSweepMode.Double.Code;
             source.Secondary.Disable();
             monitor.TimeStampName = "";
             reader = monitor.SelectData(Select(A.IName, A.VName));
