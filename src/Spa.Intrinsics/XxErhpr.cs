@@ -5,7 +5,7 @@ namespace Agilent.B1500.Instrumentation.Models.Spa.Intrinsics
 {
     /// <summary>
     /// XXERHPR relay,state: opens or closes one relay of the N1258A selector (a service command).
-    /// It stands here because the first-commit files use the name TalroBex.Intrinsics.XxErhpr as
+    /// It stands here because the library uses the name TalroBex.Intrinsics.XxErhpr as
     /// the namespace of its relay addresses and states.
     /// </summary>
     public class XxErhpr : AsciiCommand

@@ -1,6 +1,6 @@
 namespace Agilent.B1500.Instrumentation.Models.TalroBex.Resources
 {
-    // Named by a first-commit using directive or alias, but given no type; this keeps the namespace.
+    // Named by a using directive or alias in this library but holding no type of its own; this keeps the namespace.
     internal static class NamespaceHolder
     {
     }
