@@ -700,10 +700,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
       }
 
       // Gather all information
-      VersatileObservableSetup firstObsv = observables[0] as VersatileObservableSetup;
-      Cmu cmu = FindUnitFor(firstObsv.Unit) as Cmu;
-      Cmu zCmu = cmu;
-      Cmu yCmu = cmu;
+      Cmu zCmu = null;
+      Cmu yCmu = null;
       ChannelDataDecoder[] zDecoders = null;
       DatumDescriptor reZ = null;
       DatumDescriptor imZ = null;
