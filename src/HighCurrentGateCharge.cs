@@ -201,14 +201,12 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                 correction = new NullGateChargeCorrection();
                 jesd24_2 = new AnalyticJesd24_2(dut, switching);
 
-                if (!store.Retrieve(targeting(), ref jesd24_2))
+                bool found = store.Retrieve(targeting(), ref jesd24_2);
+                if (found)
                 {
-                    return false;
+                    jesd24_2Extraction = new GateChargeJesd24_2Extraction(jesd24_2);
                 }
-
-                jesd24_2Extraction = new GateChargeJesd24_2Extraction(jesd24_2);
-
-                return true;
+                return found;
             }
         }
 
