@@ -12,12 +12,16 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
     {
         public IDisposable Route(IControlUnitIO cuio)
         {
-            // The allocation has no release action, so disposing it leaves both switches on.
+            // Disposing the allocation turns both switches off again, in reverse order.
             return new Allocation(() =>
                 {
                     cuio.Write(new Erhpe(IO.Switch.On));
                     cuio.Write(new Erhpqg(Erhpqg.ModeOption.On));
-                }, null);
+                }, () =>
+                {
+                    cuio.Write(new Erhpqg(Erhpqg.ModeOption.Disable));
+                    cuio.Write(new Erhpe(IO.Switch.Off));
+                });
         }
     }
 }

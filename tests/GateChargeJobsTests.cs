@@ -86,6 +86,17 @@ public class GateChargeJobsTests
             Assert.Single(m.HighVoltage.TimeDomain.Time);
             Assert.Single(m.HighCurrent.TimeDomain.Time);
         }
+
+        // The N1274A, on the N1258A, routes gate charge for a run and releases the route after it.
+        using (var b = new GateChargeBench(R, "N1274A"))
+        {
+            b.Io.Device.DigitalIOMode = DigitalPortMode.MineZoSelectorControl.Code;
+            var m = b.Configure();
+            Assert.True(m.HighVoltage.MeasureSwitching());
+            Assert.Contains("ERHPQG 1", b.Io.Written);
+            Assert.Equal("ERHPQG 0", b.Io.Written.Last(c => c.StartsWith("ERHPQG")));
+            Assert.Equal("ERHPE 0", b.Io.Written.Last(c => c.StartsWith("ERHPE ")));
+        }
     }
 
     [Fact]
