@@ -195,7 +195,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
             SmuIsRanging.Is10uALimitedAuto,
             SmuIsRanging.Is100uALimitedAuto,
             SmuIsRanging.Is1mALimitedAuto,
-            SmuIsRanging.Is10mALimitedAuto
+            SmuIsRanging.Is10mALimitedAuto,
+            SmuIsRanging.Is100mALimitedAuto
             );
 
         private static readonly ResolutionTable pulsedIsResolutionTable = CreateResolutionTable(
@@ -245,8 +246,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives {
         };
 
         /// <summary>
-        /// The pulsed map also has a 100 mA entry that is capped at 20 mA, but pulsedIsRangings
-        /// does not list Is100mALimitedAuto.
+        /// The pulsed map also has a 100 mA entry that is capped at 20 mA, which pulsedIsRangings
+        /// offers as Is100mALimitedAuto.
         /// </summary>
         private static readonly IsPair[] pulsedIsRangeMap = new IsPair[] {
             new IsPair(SmuIsRanging.Is10uALimitedAuto, SmuIsRange.Is10uA1ppm),

@@ -56,8 +56,8 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                                                                                     });
 
         /// <summary>
-        /// These are the ranging choices for pulsed current output. The list matches the DC list
-        /// entry for entry.
+        /// These are the ranging choices for pulsed current output: the DC list and the 100 mA
+        /// limited auto ranging of the pulsed range map.
         /// </summary>
         private static readonly Intrinsics.SmuIsRangingSet pulsedIsRangings = new Intrinsics.SmuIsRangingSet(new Intrinsics.SmuIsRanging[]
                                                                                     {
@@ -66,6 +66,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                                                                                         Intrinsics.SmuIsRanging.Is100uALimitedAuto,
                                                                                         Intrinsics.SmuIsRanging.Is1mALimitedAuto,
                                                                                         Intrinsics.SmuIsRanging.Is10mALimitedAuto,
+                                                                                        Intrinsics.SmuIsRanging.Is100mALimitedAuto,
                                                                                     });
 
         /// <summary>
@@ -139,8 +140,7 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
                                                       };
 
         /// <summary>
-        /// This map is used only by GetPulsedIsRange. It carries one more entry, for 100 mA, than
-        /// pulsedIsRangings lists.
+        /// This map is used only by GetPulsedIsRange. Its last entry, for 100 mA, is capped at 20 mA.
         /// </summary>
         private static readonly IsPair[] pulsedIsRangeMap = new IsPair[]
                                                             {
