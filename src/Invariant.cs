@@ -106,13 +106,9 @@ namespace Agilent.B1500.Instrumentation.Models.TalroBex.Primitives
             return decimal.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out value.Value);
         }
 
-        /// <summary>
-        /// Byte text is read as hexadecimal, so "ff" gives 255 and "10" gives 16, unlike byte.Parse
-        /// above, which reads decimal.
-        /// </summary>
         public static bool TryParse(this Invariant<byte> x, string s, out Invariant<byte> value)
         {
-            return byte.TryParse(s, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value.Value);
+            return byte.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out value.Value);
         }
 
         public static bool TryParse(this Invariant<DateTime> x, string s, out Invariant<DateTime> value)
